@@ -491,6 +491,16 @@ namespace Testap_PC.Properties
         /// <summary>
         ///   查詢類型 System.Drawing.Bitmap 的當地語系化資源。
         /// </summary>
+        internal static System.Drawing.Bitmap _03_bg_sydedex {
+            get {
+                object obj = ResourceManager.GetObject("_03_bg_sydedex", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   查詢類型 System.Drawing.Bitmap 的當地語系化資源。
+        /// </summary>
         internal static System.Drawing.Bitmap _03_bt_agree {
             get {
                 object obj = ResourceManager.GetObject("_03_bt_agree", resourceCulture);
@@ -814,6 +824,16 @@ namespace Testap_PC.Properties
         internal static System.Drawing.Bitmap _07_ITM_Watilogo {
             get {
                 object obj = ResourceManager.GetObject("_07_ITM_Watilogo", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   查詢類型 System.Drawing.Bitmap 的當地語系化資源。
+        /// </summary>
+        internal static System.Drawing.Bitmap _07_SYDEDEX_Watilogo {
+            get {
+                object obj = ResourceManager.GetObject("_07_SYDEDEX_Watilogo", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
