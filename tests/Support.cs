@@ -33,6 +33,9 @@ namespace Tests
             Server.Start();
             Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + Server.Port);
             File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "1proxy.inf"));
+            // the program's own files from an earlier run
+            File.Delete(Path.Combine(Application.StartupPath, "exam.dat"));
+            if (Directory.Exists(Path.Combine(Application.StartupPath, "upload"))) Directory.Delete(Path.Combine(Application.StartupPath, "upload"), true);
             using (SQLiteConnection cn = new SQLiteConnection(clsCommon.dbPath))
             {
                 cn.Open();
@@ -53,6 +56,22 @@ namespace Tests
         {
             Server.Stop();
             Environment.SetEnvironmentVariable("http_proxy", null);
+        }
+    }
+
+    public static class Modal
+    {
+        /// <summary>Shows a form modally, as the program does, while the steps run one after another
+        /// on its message loop; a step is done when it returns true.</summary>
+        public static DialogResult Run(Form f, params Func<bool>[] steps)
+        {
+            int i = 0;
+            using (System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                t.Tick += (s, e) => { if (i < steps.Length && steps[i]()) i++; };
+                t.Start();
+                return f.ShowDialog();
+            }
         }
     }
 

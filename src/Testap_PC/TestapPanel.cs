@@ -133,7 +133,7 @@ namespace Testap_PC
                     string lsSQ_temp = DData[2];
                     UseDat = true;
                     publicED.lsSQ.Clear();
-                    string[] lsSQ_Sp = lsSQ_temp.Split(';');
+                    string[] lsSQ_Sp = lsSQ_temp.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                     for (int i = 0; i < lsSQ_Sp.Count(); i++)
                     {
                         string[] qItem = lsSQ_Sp[i].Split(',');

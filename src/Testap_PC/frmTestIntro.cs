@@ -144,8 +144,8 @@ namespace Testap_PC
                     switch (e.Url.LocalPath.ToLower())
                     {
                         case "starttest":
-                            this.DialogResult = DialogResult.Yes;
                             bClose = true;
+                            this.DialogResult = DialogResult.Yes;
                             break;
                         case "previousintro":
                             if (this.introPage > 0)

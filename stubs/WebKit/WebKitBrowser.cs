@@ -10,7 +10,7 @@ namespace WebKit
     public class WebKitBrowser : Control
     {
         private TextBox address = new TextBox();
-        private TextBox page = new TextBox();
+        private RichTextBox page = new RichTextBox();
 
         public event WebBrowserNavigatingEventHandler Navigating;
         public event WebBrowserDocumentCompletedEventHandler DocumentCompleted;
@@ -20,9 +20,7 @@ namespace WebKit
 
         public WebKitBrowser()
         {
-            page.Multiline = true;
             page.ReadOnly = true;
-            page.ScrollBars = ScrollBars.Both;
             page.Dock = DockStyle.Fill;
             address.Dock = DockStyle.Top;
             address.KeyDown += address_KeyDown;
