@@ -22,17 +22,17 @@ namespace Tests
         }
 
         /// <summary>Syncs the subjects and logs tw01 in, as the program does before the exam.</summary>
-        internal static void LoggedIn(frmLogin form)
+        internal static void LoggedIn(frmLogin form, string groupcode = "G001", string username = "tw01", string password = "pass01")
         {
             frmCheckUpdate f = new frmCheckUpdate();
             f.Show();
             BuildTests.PumpUntil(() => f.currentStatus == frmCheckUpdate.UPDATE_STATUS.UpdateFinish, 30);
             clsMemberInfo.QNum = 10;
             clsMemberInfo.ed = null;
-            Assert.True(LoginTests.Login(form, "G001", "tw01", "pass01"));
+            Assert.True(LoginTests.Login(form, groupcode, username, password));
         }
 
-        static WebKitBrowser Browser(Form f)
+        internal static WebKitBrowser Browser(Form f)
         {
             return BuildTests.Field<WebKitBrowser>(f, "webBrowser");
         }
@@ -111,7 +111,7 @@ namespace Tests
         }
 
         /// <summary>The exam panel of tw01's sampled exam, loaded as frmLogin opens it.</summary>
-        static TestapPanel Panel()
+        internal static TestapPanel Panel()
         {
             TestapPanel panel = new TestapPanel();
             panel.Show();

@@ -21,7 +21,9 @@ namespace Tests
         public readonly string DataPath = Path.Combine(Path.GetTempPath(), "svc_" + Guid.NewGuid());
         public readonly ExamServer Server;
 
-        public Service()
+        public string StorePath { get { return DataPath + "_store"; } }
+
+        public Service(bool clean = true)
         {
             foreach (string f in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data"), "*", SearchOption.AllDirectories))
             {
@@ -29,11 +31,12 @@ namespace Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
                 File.Copy(f, target);
             }
-            Server = new ExamServer(DataPath, DataPath + "_store", 0);
+            Server = new ExamServer(DataPath, StorePath, 0);
             Server.Start();
             Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + Server.Port);
             File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "1proxy.inf"));
-            // the program's own files from an earlier run
+            // the program's own files and subjects from an earlier run
+            if (!clean) return;
             File.Delete(Path.Combine(Application.StartupPath, "exam.dat"));
             if (Directory.Exists(Path.Combine(Application.StartupPath, "upload"))) Directory.Delete(Path.Combine(Application.StartupPath, "upload"), true);
             using (SQLiteConnection cn = new SQLiteConnection(clsCommon.dbPath))
@@ -81,7 +84,7 @@ namespace Tests
     public sealed class MessageBoxes : IDisposable
     {
         public readonly List<string> Texts = new List<string>();
-        public DialogResult Answer = DialogResult.Yes;
+        public Func<string, DialogResult> Answer = text => DialogResult.Yes;
         private readonly System.Threading.Timer timer;
 
         public MessageBoxes()
@@ -98,8 +101,9 @@ namespace Tests
                     FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     if (text == null || !f.Visible || f.Tag != null) continue;
                     f.Tag = "answered";
-                    lock (Texts) Texts.Add((string)text.GetValue(f));
-                    f.BeginInvoke(new MethodInvoker(() => f.DialogResult = Answer));
+                    string shown = (string)text.GetValue(f);
+                    lock (Texts) Texts.Add(shown);
+                    f.BeginInvoke(new MethodInvoker(() => f.DialogResult = Answer(shown)));
                 }
             }
             catch (InvalidOperationException)

@@ -276,6 +276,14 @@ namespace Testap
                                 }
                         }
                         break;
+                    case XmlNodeType.Text:
+                        //desc 元素的內容是題目的解說
+                        if (this.isDesc)
+                        {
+                            qd.Explain = Encoding.UTF8.GetString(Convert.FromBase64String(xreader.Value));
+                            this.isDesc = false;
+                        }
+                        break;
                     case XmlNodeType.EndElement:
                         {
                             if (xreader.Name == "question")

@@ -25,6 +25,7 @@ namespace Testap_PC
             using (Stream fs = File.Open(resolveRequestPath(p.http_url), FileMode.Open))
             {
                 p.writeSuccess("text/html");
+                p.outputStream.Flush();
                 fs.CopyTo(p.outputStream.BaseStream);
 
                 p.outputStream.BaseStream.Flush();

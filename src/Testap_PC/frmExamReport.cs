@@ -31,7 +31,7 @@ namespace Testap_PC
             this.Icon = TORSALIO.Common.ClsPublic.iconCompany;
             this.panel1.BackColor = TORSALIO.Common.ClsPublic.colorReportBottomMove;
             string th = File.ReadAllText(uld);
-            List<string> li = (List<string>)DataCryptor.BytesToObject(DataCryptor.Decrypt(Convert.FromBase64String(th), DataCryptor.getSHA256(EncodePwd)));
+            List<string> li = (List<string>)DataCryptor.BytesToObject(DataCryptor.Decrypt(Convert.FromBase64String(th), DataCryptor.getSHA256("ENCODE_PWD_PLACEHOLDER")));
             List<string> temp = new List<string>();
             temp.Add(li[1]);
             temp.Add(li[5]);

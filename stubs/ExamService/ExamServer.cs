@@ -192,6 +192,8 @@ namespace ExamService
                         subject.Descendants("intro").Remove();
                         foreach (XAttribute a in subject.Descendants().Attributes().Where(a => TextAttributes.Contains(a.Name.LocalName)))
                             a.Value = Convert.ToBase64String(Encoding.UTF8.GetBytes(a.Value));
+                        foreach (XElement d in subject.Descendants("desc"))
+                            d.Value = Convert.ToBase64String(Encoding.UTF8.GetBytes(d.Value));
                         return new List<string> { "OK", Convert.ToBase64String(DataCryptor.Encrypt(Encoding.UTF8.GetBytes(subject.ToString()), SubjectKey)) };
                     }
                 case "getsubjectinfo":
@@ -294,7 +296,7 @@ namespace ExamService
         {
             XElement subject = Subject(subjectid);
             if (subject == null || Group(groupcode) == null) return new List<string> { "error=找不到科目" };
-            Dictionary<string, int> counts = A(subject, "sample").Split(',').Select(x => x.Split(':')).ToDictionary(x => x[0], x => int.Parse(x[1]));
+            Dictionary<string, int> counts = A(subject, "sample").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Split(':')).ToDictionary(x => x[0], x => int.Parse(x[1]));
             List<string> picked = new List<string>();
             foreach (var type in subject.Elements("question").GroupBy(e => TypeCodes[A(e, "questiontype")]))
             {
