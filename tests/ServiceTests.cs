@@ -59,6 +59,19 @@ namespace Tests
                 Assert.True(File.Exists(log), Application.StartupPath + " " + BuildTests.Field<Label>(f, "lbMsg").Text + string.Join(",", Directory.GetFiles(Application.StartupPath)));
                 Assert.Equal(frmCheckUpdate.UPDATE_STATUS.Updating, f.currentStatus);
                 f.Dispose();
+
+                // A stopupdate file skips the version check with its warning; the subjects sync.
+                File.Delete(log);
+                string stop = Path.Combine(Application.StartupPath, "stopupdate.txt");
+                File.WriteAllText(stop, "");
+                using (MessageBoxes boxes = new MessageBoxes())
+                {
+                    RunUpdateCheck(x => x.currentStatus == frmCheckUpdate.UPDATE_STATUS.UpdateFinish);
+                    Assert.True(boxes.Shown("不檢查最新版本"));
+                }
+                File.Delete(stop);
+                Assert.False(File.Exists(log));
+                Assert.Equal("2", Scalar("select count(*) from Subject"));
             }
         }
     }
