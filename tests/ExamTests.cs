@@ -24,9 +24,7 @@ namespace Tests
         /// <summary>Syncs the subjects and logs tw01 in, as the program does before the exam.</summary>
         internal static void LoggedIn(frmLogin form, string groupcode = "G001", string username = "tw01", string password = "pass01")
         {
-            frmCheckUpdate f = new frmCheckUpdate();
-            f.Show();
-            BuildTests.PumpUntil(() => f.currentStatus == frmCheckUpdate.UPDATE_STATUS.UpdateFinish, 30);
+            LoginTests.Sync();
             clsMemberInfo.QNum = 10;
             clsMemberInfo.ed = null;
             Assert.True(LoginTests.Login(form, groupcode, username, password));

@@ -8,12 +8,9 @@ namespace Tests
 {
     public class LoginTests
     {
-        static frmCheckUpdate Sync()
+        internal static void Sync()
         {
-            frmCheckUpdate f = new frmCheckUpdate();
-            f.Show();
-            BuildTests.PumpUntil(() => f.currentStatus == frmCheckUpdate.UPDATE_STATUS.UpdateFinish, 30);
-            return f;
+            ServiceTests.RunUpdateCheck(f => f.currentStatus == frmCheckUpdate.UPDATE_STATUS.UpdateFinish);
         }
 
         /// <summary>Logs in through clsMember as frmLogin does; true when the login finished.</summary>

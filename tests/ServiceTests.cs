@@ -21,7 +21,7 @@ namespace Tests
             }
         }
 
-        static frmCheckUpdate RunUpdateCheck(Func<frmCheckUpdate, bool> until)
+        internal static frmCheckUpdate RunUpdateCheck(Func<frmCheckUpdate, bool> until)
         {
             frmCheckUpdate f = new frmCheckUpdate();
             f.Show();
