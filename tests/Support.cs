@@ -99,15 +99,16 @@ namespace Tests
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
                     FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    if (text == null || !f.Visible || f.Tag != null) continue;
-                    f.Tag = "answered";
+                    if (text == null || !f.Visible || !f.IsHandleCreated || f.Tag != null) continue;
                     string shown = (string)text.GetValue(f);
-                    lock (Texts) Texts.Add(shown);
                     f.BeginInvoke(new MethodInvoker(() => f.DialogResult = Answer(shown)));
+                    f.Tag = "answered";
+                    lock (Texts) Texts.Add(shown);
                 }
             }
-            catch (InvalidOperationException)
+            catch (Exception)
             {
+                // the forms changed while they were read: the next tick reads them again
             }
         }
 
