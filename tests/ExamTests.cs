@@ -77,6 +77,37 @@ namespace Tests
         }
 
         [Fact]
+        public void WaitingCanBeLeftWhileTheProctorHasNotOpened()
+        {
+            using (Service svc = new Service())
+            using (frmLogin form = new frmLogin())
+            {
+                LoggedIn(form);
+                clsMemberInfo.ProctorName = "";
+                frmWaitForExam wait = new frmWaitForExam("G001", "tw01", "pass01", clsMemberInfo.SubjectName, "S001");
+                int ticks = 0;
+                // the form is closed after the first status checks; the proctor opens later
+                using (new System.Threading.Timer(_ => svc.Server.Command("open tw01@example.com"), null, 15000, Timeout.Infinite))
+                    Modal.Run(wait, () => ++ticks > 30, () => { wait.Close(); return true; });
+                Assert.Equal("", clsMemberInfo.ProctorName);
+            }
+        }
+
+        [Fact]
+        public void IntroThatCannotBeLoadedTellsAndCloses()
+        {
+            new Service().Dispose();
+            using (MessageBoxes boxes = new MessageBoxes())
+            {
+                frmTestIntro intro = new frmTestIntro("S001", "G001");
+                int ticks = 0;
+                Modal.Run(intro, () => ++ticks > 25, () => { typeof(frmTestIntro).GetField("bClose", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(intro, true); intro.Close(); return true; });
+                Assert.True(boxes.Shown(ClsPublic.str_ComeError));
+                Assert.True(ticks <= 25);
+            }
+        }
+
+        [Fact]
         public void WaitingEndsWhenTheProctorCancelsAndTheServiceIsTold()
         {
             using (Service svc = new Service())
@@ -160,6 +191,7 @@ namespace Tests
                 ExamData ed = new ExamData(new Candidate());
                 string s = ed.lsSQ.First(q => q.QuestionType == "s").QuestionId;
                 string m = ed.lsSQ.First(q => q.QuestionType == "m").QuestionId;
+                string tf = ed.lsSQ.First(q => q.QuestionType == "tf").QuestionId;
                 TestapPanel panel = Panel();
                 WebKitBrowser browser = Browser(panel);
                 browser.Navigate("select:type:s,qid:" + s + ",time:1790,sid:" + s + "O1,cancel:false");
@@ -171,13 +203,15 @@ namespace Tests
                 browser.Navigate("select:type:sr,qid:Q401,time:1730,sid:Q401S1+Q401S2+Q401S3,cancel:false");
                 browser.Navigate("select:type:mt,qid:Q501,time:1720,sid:Q501M1+Q501M2,cancel:false");
                 browser.Navigate("select:type:fb,qid:Q601,time:1710,sid:0+1,cancel:false");
-                string[] expected = { "s " + s + "O2", "m " + m + "O2", "sr Q401S1+Q401S2+Q401S3", "mt Q501M1+Q501M2", "fb 0+1" };
+                browser.Navigate("select:type:tf,qid:" + tf + ",time:1705,sid:" + tf + "O1,cancel:false");
+                browser.Navigate("select:type:tf,qid:" + tf + ",time:1700,sid:" + tf + "O2,cancel:false");
+                string[] expected = { "s " + s + "O2", "m " + m + "O2", "sr Q401S1+Q401S2+Q401S3", "mt Q501M1+Q501M2", "fb 0+1", "tf " + tf + "O2" };
                 Assert.Equal(expected, Records(panel).Select(r => r.QuestionType + " " + r.QuestionSelect));
                 Assert.Equal(20, Records(panel)[0].QuestionTime);
 
                 string dat = Path.Combine(Application.StartupPath, "exam.dat");
                 List<string> saved = (List<string>)DataCryptor.BytesToObject(DataCryptor.Decrypt(Convert.FromBase64String(File.ReadAllText(dat)), DataCryptor.getMD5(DateTime.Now.ToString("yyyy/MM/dd") + "_" + clsMemberInfo.Email)));
-                Assert.StartsWith("Totaltime=1710;type=s,qid=" + s, saved[1]);
+                Assert.StartsWith("Totaltime=1700;type=s,qid=" + s, saved[1]);
 
                 panel.Close();
                 Assert.False(panel.IsDisposed);

@@ -95,7 +95,7 @@ namespace Tests
         [InlineData("N401", "N401S2{N401S1{N401S3", false)]
         [InlineData("N501", "N501M2{N501M1", false)]
         [InlineData("N601", "sECURE", true)]
-        [InlineData("N601", "Secured", false)]
+        [InlineData("N601", "安全", false)]
         public void ScoringRulesPerType(string qid, string answer, bool right)
         {
             using (Service svc = new Service())
@@ -154,6 +154,16 @@ namespace Tests
                 Assert.True(boxes.Shown("資料重複"));
                 Assert.True(boxes.Shown(ClsPublic.str_IsDeleteUploadedFile));
                 Assert.False(File.Exists(again));
+
+                // The service fails while it stores the result: the candidate is told and the file stays.
+                File.Copy(backup, again);
+                Directory.Delete(Path.Combine(svc.StorePath, "results", "G002"), true);
+                File.WriteAllText(Path.Combine(svc.StorePath, "results", "G002"), "");
+                ClsPublic.LoginClose = false;
+                new TestapPanel().Upload(File.ReadAllText(again), again);
+                Assert.True(boxes.Shown(ClsPublic.str_InternetErrorNoUpload));
+                Assert.True(ClsPublic.LoginClose);
+                Assert.True(File.Exists(again));
             }
         }
 
@@ -241,6 +251,9 @@ namespace Tests
                 string page = ask("GET /main.html HTTP/1.0\r\n\r\n");
                 Assert.StartsWith("HTTP/1.0 200 OK", page);
                 Assert.EndsWith("<p>main</p>", page);
+                // a page that another request or reader holds open is served too
+                using (File.OpenRead(root + "active" + Path.DirectorySeparatorChar + "main.html"))
+                    Assert.StartsWith("HTTP/1.0 200 OK", ask("GET /main.html HTTP/1.0\r\n\r\n"));
                 string climb = ask("GET /../secret.txt HTTP/1.0\r\n\r\n");
                 Assert.StartsWith("HTTP/1.0 404", climb);
                 Assert.DoesNotContain("secret", climb);
@@ -249,6 +262,44 @@ namespace Tests
             finally
             {
                 server.Stop();
+            }
+        }
+
+        [Fact]
+        public void TestapServerEndsConnectionsTheClientBreaks()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "ts_" + Guid.NewGuid()) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(root + "active");
+            File.WriteAllBytes(root + "active" + Path.DirectorySeparatorChar + "big.html", new byte[8 << 20]);
+            TcpListener listener = new TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            Func<string, TcpClient> accepted = request =>
+            {
+                TcpClient c = new TcpClient("127.0.0.1", ((System.Net.IPEndPoint)listener.LocalEndpoint).Port);
+                TcpClient s = listener.AcceptTcpClient();
+                byte[] b = Encoding.ASCII.GetBytes(request);
+                c.GetStream().Write(b, 0, b.Length);
+                c.Client.Shutdown(SocketShutdown.Send);
+                c.Close();
+                return s;
+            };
+            try
+            {
+                // the client leaves in the middle of the request line
+                TcpClient half = accepted("GET /big");
+                Thread t = new Thread(new HttpProcessor(half, new TestapServer(root, 0)).process) { IsBackground = true };
+                t.Start();
+                Assert.True(t.Join(5000));
+                Assert.Throws<ObjectDisposedException>(() => half.Client.Available);
+
+                // the client leaves while the page is sent
+                TcpClient gone = accepted("GET /big.html HTTP/1.0\r\n\r\n");
+                new HttpProcessor(gone, new TestapServer(root, 0)).process();
+                Assert.Throws<ObjectDisposedException>(() => gone.Client.Available);
+            }
+            finally
+            {
+                listener.Stop();
             }
         }
     }

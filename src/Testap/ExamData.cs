@@ -945,6 +945,7 @@ namespace Testap
                 lsAnswers.Add(fbq.lsAnswers[i]);
             }
             Explain = fbq.Explain;
+            Gorder = fbq.Gorder;
         }
 
         public FBQuestion Clone()

@@ -38,7 +38,7 @@ namespace Testap_PC
                 next_char = inputStream.ReadByte();
                 if (next_char == '\n') { break; }
                 if (next_char == '\r') { continue; }
-                if (next_char == -1) { Thread.Sleep(1); continue; };
+                if (next_char == -1) { break; };
                 data += Convert.ToChar(next_char);
             }
             return data;
@@ -69,7 +69,14 @@ namespace Testap_PC
                 Console.WriteLine("Exception: " + e.ToString());
                 writeFailure();
             }
-            outputStream.Flush();
+            try
+            {
+                outputStream.Flush();
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("Exception: " + e.ToString());
+            }
             inputStream = null; outputStream = null;
             socket.Close();
         }

@@ -224,8 +224,9 @@ namespace Testap_PC
                 ret = ret.Replace("{BLOCKCOUNT}", clsMemberInfo.QNum.ToString());
                 #endregion
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ClsPublic.str_ComeError + ex.Message);
             }
             return ret;
         }
@@ -704,11 +705,14 @@ namespace Testap_PC
 
         private void CaptureScreen()
         {
-            Graphics myGraphics = CreateGraphics();
-            Size s = this.Size;
-            memoryImage = new Bitmap(s.Width, s.Height, CreateGraphics());
-            Graphics memoryGraphics = Graphics.FromImage(memoryImage);
-            memoryGraphics.CopyFromScreen(this.Location.X, this.Location.Y, 0, 0, s);
+            using (Graphics myGraphics = CreateGraphics())
+            {
+                Size s = this.Size;
+                if (memoryImage != null) memoryImage.Dispose();
+                memoryImage = new Bitmap(s.Width, s.Height, myGraphics);
+                using (Graphics memoryGraphics = Graphics.FromImage(memoryImage))
+                    memoryGraphics.CopyFromScreen(this.Location.X, this.Location.Y, 0, 0, s);
+            }
         }
 
         private void webBrowser_DocumentCompleted_1(object sender, WebBrowserDocumentCompletedEventArgs e)
@@ -772,7 +776,7 @@ namespace Testap_PC
                     //替換掉特殊編碼
                     {
                         string url = e.Url.AbsolutePath.Replace("%7B", "{");
-                        url = url.Replace("%7D", "{");
+                        url = url.Replace("%7D", "}");
 
 
                         //select:type:tf,qid:FB11,time:11,sid:SO3,cancel:false
@@ -819,6 +823,7 @@ namespace Testap_PC
 
                         switch (qr.QuestionType)
                         {
+                            case "tf":
                             case "s":
                             case "sr":
                             case "mt":
@@ -1321,7 +1326,7 @@ namespace Testap_PC
                                             //UserAnswerTemp 依官方格式，合併到最後的UserAnswer字串裡
                                             for (int j = 0; j < lsRQ[i].Answers.Count; j++)
                                             {
-                                                lsRQ[i].Answers[j] = lsRQ[i].Answers[j].Replace("%20", " ");
+                                                lsRQ[i].Answers[j] = Uri.UnescapeDataString(lsRQ[i].Answers[j]);
                                                 TempArioFB += (TempArioFB == "" ? System.Net.WebUtility.HtmlEncode(lsRQ[i].Answers[j]) : "," + System.Net.WebUtility.HtmlEncode(lsRQ[i].Answers[j]));
                                             }
 
@@ -1663,6 +1668,10 @@ namespace Testap_PC
             catch
             {
                 BackupULD(UploadFileName,false);
+                MessageBox.Show(ClsPublic.str_InternetErrorNoUpload);
+                bClose = true;
+                ClsPublic.LoginClose = true;
+                Close();
             }
         }
         private void BackupULD(string tmpULDFile, bool isSuccess)

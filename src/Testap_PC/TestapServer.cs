@@ -22,7 +22,7 @@ namespace Testap_PC
         public override void handleGETRequest(HttpProcessor p)
         {
 
-            using (Stream fs = File.Open(resolveRequestPath(p.http_url), FileMode.Open))
+            using (Stream fs = File.Open(resolveRequestPath(p.http_url), FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 p.writeSuccess("text/html");
                 p.outputStream.Flush();

@@ -18,11 +18,14 @@ namespace Testap_PC
         double PassScore = 700;
         private void CaptureScreen()
         {
-            Graphics mygraphics = this.CreateGraphics();
-            Size s = this.Size;
-            memoryImage = new Bitmap(s.Width, s.Height, this.CreateGraphics());
-            Graphics memoryGraphics = Graphics.FromImage(memoryImage);
-            memoryGraphics.CopyFromScreen(this.Location.X, this.Location.Y, 0, 0, s);
+            using (Graphics mygraphics = this.CreateGraphics())
+            {
+                Size s = this.Size;
+                if (memoryImage != null) memoryImage.Dispose();
+                memoryImage = new Bitmap(s.Width, s.Height, mygraphics);
+                using (Graphics memoryGraphics = Graphics.FromImage(memoryImage))
+                    memoryGraphics.CopyFromScreen(this.Location.X, this.Location.Y, 0, 0, s);
+            }
         }
 
         public frmExamReport(string XmlResult, string uld)

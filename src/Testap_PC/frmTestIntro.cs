@@ -80,7 +80,9 @@ namespace Testap_PC
             catch (Exception ex)
             {
                 String message = ex.Message;
-
+                MessageBox.Show(ClsPublic.str_ComeError + message);
+                bClose = true;
+                this.Close();
             }
             finally
             {

@@ -100,6 +100,8 @@ namespace Testap_PC
             }
             catch (System.Net.WebException)
             {
+                this.waitMsg.Text = ClsPublic.str_Internet_problem;
+                return;
             }
             timer1.Enabled = true;
         }
@@ -167,10 +169,8 @@ namespace Testap_PC
             catch (Exception ex)
             {
                 string Msg = ex.Message;
+                this.waitMsg.Text = ClsPublic.str_ComeError + Msg;
             } 
-           
-                System.Threading.Thread.Sleep(2000);
-                CheckExamStatus(ss);
         }
 
         private void frmWaitForExam_Load(object sender, EventArgs e)
