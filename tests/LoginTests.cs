@@ -1,3 +1,4 @@
+using System.IO;
 using System.Windows.Forms;
 using Testap;
 using Testap_PC;
@@ -30,7 +31,7 @@ namespace Tests
         [Fact]
         public void LoginReachesConfirmationOrShowsTheServicesMessage()
         {
-            using (new Service())
+            using (Service svc = new Service())
             using (MessageBoxes boxes = new MessageBoxes())
             using (frmLogin form = new frmLogin())
             {
@@ -39,15 +40,41 @@ namespace Tests
                 Assert.Equal("電腦基礎概論", clsMemberInfo.SubjectName);
                 Assert.Equal("tw01@example.com", clsMemberInfo.Email);
 
-                form.LockInputControls(true);
-                Assert.False(Login(form, "G001", "tw01", "wrong"));
+                // The login button locks the boxes until the service answers.
+                TextBox password = BuildTests.Field<TextBox>(form, "tbPassword");
+                BuildTests.Field<TextBox>(form, "tbGroupcode").Text = "G001";
+                BuildTests.Field<TextBox>(form, "tbUsername").Text = "tw01";
+                password.Text = "wrong";
+                typeof(frmLogin).GetMethod("pbLogin_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, new object[] { null, null });
+                clsMember.OnLoginFinish -= form.LoginFinish;
+                Assert.False(password.Enabled);
+                BuildTests.PumpUntil(() => password.Enabled);
                 Assert.True(boxes.Shown("帳號或密碼錯誤"));
-                Assert.True(BuildTests.Field<TextBox>(form, "tbPassword").Enabled);
 
                 Assert.False(Login(form, "G001", "tw02", "pass03"));
                 Assert.True(boxes.Shown(ClsPublic.str_NoSubjectCanTest));
                 Assert.False(Login(form, "G999", "tw01", "pass01"));
                 Assert.True(boxes.Shown("找不到這個群組編號"));
+
+                // The subjects cannot be read: the login fails with the database's message.
+                File.Move("testap.dat", "testap.dat.bak");
+                try
+                {
+                    Assert.False(Login(form, "G001", "tw01", "pass01"));
+                    Assert.True(boxes.Shown("Subject"));
+                }
+                finally
+                {
+                    File.Delete("testap.dat");
+                    File.Move("testap.dat.bak", "testap.dat");
+                }
+
+                // Without the service the login fails with the error and unlocks the boxes.
+                svc.Dispose();
+                form.LockInputControls(true);
+                Assert.False(Login(form, "G001", "tw01", "pass01"));
+                Assert.True(boxes.Shown(ClsPublic.str_ComeError));
+                Assert.True(password.Enabled);
             }
         }
 
@@ -62,7 +89,7 @@ namespace Tests
         [Fact]
         public void ConfirmationChecksAndStoresTheIdNumber()
         {
-            using (new Service())
+            using (Service svc = new Service())
             using (MessageBoxes boxes = new MessageBoxes())
             using (frmLogin form = new frmLogin())
             {
@@ -79,6 +106,13 @@ namespace Tests
                     Confirm(f, true, "A123456788");
                     Assert.True(boxes.Shown(ClsPublic.str_IDerror));
                     Assert.Equal(DialogResult.None, f.DialogResult);
+                    // the service fails to store the ID: told, and the form stays
+                    string ids = Path.Combine(svc.StorePath, "ids.txt");
+                    Directory.CreateDirectory(ids);
+                    Confirm(f, true, "a123456789");
+                    Assert.True(boxes.Shown(ClsPublic.str_ComeError));
+                    Assert.Equal(DialogResult.None, f.DialogResult);
+                    Directory.Delete(ids);
                     Confirm(f, true, "a123456789");
                     Assert.Equal(DialogResult.Yes, f.DialogResult);
                 }

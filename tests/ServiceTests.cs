@@ -48,6 +48,19 @@ namespace Tests
         }
 
         [Fact]
+        public void AFailingSyncIsToldAndOffersClose()
+        {
+            using (Service svc = new Service())
+            {
+                File.WriteAllText(Path.Combine(svc.DataPath, "subjects", "S002.xml"), "<subject");
+                frmCheckUpdate f = RunUpdateCheck(x => BuildTests.Field<PictureBox>(x, "pbClose").Visible);
+                Assert.True(BuildTests.Field<PictureBox>(f, "pbClose").Visible);
+                Assert.Equal(frmCheckUpdate.UPDATE_STATUS.Updating, f.currentStatus);
+                f.Dispose();
+            }
+        }
+
+        [Fact]
         public void ANewerVersionStartsTheUpdater()
         {
             using (Service svc = new Service())

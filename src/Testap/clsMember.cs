@@ -90,9 +90,18 @@ namespace Testap
 
             ws.Headers.Add("User-Agent", "Mozilla/5.0 (Windows; U; Windows NT 5.2; zh-TW; rv:1.9.1.5) Gecko/20141205 Firefox/3.5.5");
             ws.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
-            string rd = Encoding.UTF8.GetString(ws.UploadData(ClsPublic.BasicUrl + "Mobile/1ICTIDChecker.aspx", "POST", Encoding.UTF8.GetBytes(data)));
+            List<string> Values;
+            try
+            {
+                string rd = Encoding.UTF8.GetString(ws.UploadData(ClsPublic.BasicUrl + "Mobile/1ICTIDChecker.aspx", "POST", Encoding.UTF8.GetBytes(data)));
 
-            List<string> Values = (List<string>)DataCryptor.BytesToObject(DataCryptor.Decrypt(Convert.FromBase64String(rd), DataCryptor.getSHA256(EncodePwd)));
+                Values = (List<string>)DataCryptor.BytesToObject(DataCryptor.Decrypt(Convert.FromBase64String(rd), DataCryptor.getSHA256(EncodePwd)));
+            }
+            catch (Exception ex)
+            {
+                InvokeLoginFail(ClsPublic.str_ComeError + ex.Message);
+                return;
+            }
                        
             if (Values[0].Contains("ERROR"))
             {
@@ -139,7 +148,9 @@ namespace Testap
                     }
                     catch (Exception ex)
                     {
-                        MessageBox.Show(ex.Message);
+                        loginSuccess = false;
+                        InvokeLoginFail(ex.Message);
+                        return;
                     }
                 }
                 #endregion

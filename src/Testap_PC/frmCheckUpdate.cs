@@ -231,6 +231,7 @@ namespace Testap_PC
             catch (Exception err)
             {
                 InvokeUpdateStatus(err.Message);
+                InvokeCloseBtnStatus(true);
             }
         }
 
@@ -365,6 +366,7 @@ namespace Testap_PC
                     }
                     catch (Exception err)
                     {
+                        throw;
                     }
                 }
             }

@@ -67,6 +67,7 @@ namespace Testap_PC
 
             dx = graphics.DpiX;
             dy = graphics.DpiY;
+            graphics.Dispose();
 
             if (dx > 96) //大於100%，即表示不是標準解析度
             {
@@ -142,9 +143,8 @@ namespace Testap_PC
                         }
                         else
                         {
-                            updateID(txIdentityCard.Text, lbEmail.Text);
-                            
-                            this.DialogResult = System.Windows.Forms.DialogResult.Yes;
+                            if (updateID(txIdentityCard.Text, lbEmail.Text))
+                                this.DialogResult = System.Windows.Forms.DialogResult.Yes;
                         }
                     }
                 }                
@@ -168,40 +168,51 @@ namespace Testap_PC
         /// </summary>
         /// <param name="ID"></param>
         /// <param name="Email"></param>
-        private void updateID(string ID, string Email)
+        private bool updateID(string ID, string Email)
         {
             if (!ClsPublic.CheckInternet())
             {
                 MessageBox.Show(ClsPublic.str_Internet_problem, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return false;
             }
             else
             {
-                WebClient wb = new WebClient();
-                wb.Proxy = ClsPublic.SwebProxy;
-                string code = "ENCRYPTION_KEY_PLACEHOLDER";
-
-                string lsPostData = "qstring=";
-                List<string> oItem = new List<string>();
-
-                oItem.Add(ID.ToUpper());
-                oItem.Add(Email);
-
-                string sPostString = Convert.ToBase64String(DataCryptor.Encrypt(DataCryptor.ObjectToBytes(oItem), DataCryptor.getSHA256(code)));
-                lsPostData += UrlEncode(sPostString);
-
-                wb.Headers.Add("User-Agent", "Mozilla/5.0 (Windows; U; Windows NT 5.2; zh-TW; rv:1.9.1.5) Gecko/20091102 Firefox/3.5.5");
-                wb.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
-
-                // 送出網頁
-                string lsResult = Encoding.UTF8.GetString(wb.UploadData(ClsPublic.BasicUrl + "Mobile/1ICTIDUpdate.aspx", "POST", Encoding.UTF8.GetBytes(lsPostData)));
-
-                // 接收網頁
-                List<string> colqueryValues = (List<string>)DataCryptor.BytesToObject(DataCryptor.Decrypt(System.Convert.FromBase64String(lsResult), DataCryptor.getSHA256(code)));
-
-                bool result = false;
-                if (colqueryValues.Count > 0)
+                try
                 {
-                    if (colqueryValues[0] == "yes") result = true; else result = false;
+                    WebClient wb = new WebClient();
+                    wb.Proxy = ClsPublic.SwebProxy;
+                    string code = "ENCRYPTION_KEY_PLACEHOLDER";
+
+                    string lsPostData = "qstring=";
+                    List<string> oItem = new List<string>();
+
+                    oItem.Add(ID.ToUpper());
+                    oItem.Add(Email);
+
+                    string sPostString = Convert.ToBase64String(DataCryptor.Encrypt(DataCryptor.ObjectToBytes(oItem), DataCryptor.getSHA256(code)));
+                    lsPostData += UrlEncode(sPostString);
+
+                    wb.Headers.Add("User-Agent", "Mozilla/5.0 (Windows; U; Windows NT 5.2; zh-TW; rv:1.9.1.5) Gecko/20091102 Firefox/3.5.5");
+                    wb.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
+
+                    // 送出網頁
+                    string lsResult = Encoding.UTF8.GetString(wb.UploadData(ClsPublic.BasicUrl + "Mobile/1ICTIDUpdate.aspx", "POST", Encoding.UTF8.GetBytes(lsPostData)));
+
+                    // 接收網頁
+                    List<string> colqueryValues = (List<string>)DataCryptor.BytesToObject(DataCryptor.Decrypt(System.Convert.FromBase64String(lsResult), DataCryptor.getSHA256(code)));
+
+                    bool result = false;
+                    if (colqueryValues.Count > 0)
+                    {
+                        if (colqueryValues[0] == "yes") result = true; else result = false;
+                    }
+                    if (!result) MessageBox.Show(ClsPublic.str_ComeError + string.Join(" ", colqueryValues));
+                    return result;
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ClsPublic.str_ComeError + ex.Message);
+                    return false;
                 }
             }
         }
@@ -317,14 +328,14 @@ namespace Testap_PC
                         {
                             if (sID.Length == 15)
                             {
-                                int iYear = Convert.ToInt32(sID.Substring(6, 2)) + 1911;
+                                int iYear = Convert.ToInt32(sID.Substring(6, 2)) + 1900;
                                 int iMonth = Convert.ToInt32(sID.Substring(8, 2));
                                 int iDay = Convert.ToInt32(sID.Substring(10, 2));
 
                                 DateTime dtBirth;
                                 if (DateTime.TryParse(string.Format("{0}/{1}/{2}", iYear, iMonth.ToString("00"), iDay.ToString("00")), out dtBirth))
                                 {
-                                    arrData[0] = Convert.ToInt32(sID.Substring(14)) % 2 == 0 ? "M" : "F";
+                                    arrData[0] = Convert.ToInt32(sID.Substring(14)) % 2 == 0 ? "F" : "M";
                                     arrData[1] = dtBirth.ToString("yyyy/MM/dd");
                                     return true;
                                 }
@@ -418,6 +429,8 @@ namespace Testap_PC
                 oMemory.Position = 0;
                 oImage = Image.FromStream(oMemory);
                 oBitmap = new Bitmap(oImage);
+                oImage.Dispose();
+                oMemory.Dispose();
             }
             catch
             {

@@ -53,6 +53,7 @@ namespace Testap_PC
             Graphics graphics = this.CreateGraphics();
             dx = graphics.DpiX;
             dy = graphics.DpiY;
+            graphics.Dispose();
 
             // AutoScaleMode is None, so nothing rescales automatically. At 96 DPI the boxes are
             // moved to x=99. At any other DPI they get a smaller font instead.
@@ -118,7 +119,7 @@ namespace Testap_PC
             lfa.groupcode = tbGroupcode.Text;
             clsMemberInfo.Password = tbPassword.Text;
             clsMemberInfo.GroupCode = tbGroupcode.Text;
-            LockInputControls(false);
+            LockInputControls(true);
             clsMember.setForm(this); 
             try
             {

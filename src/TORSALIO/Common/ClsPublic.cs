@@ -174,14 +174,16 @@ namespace TORSALIO.Common
         {
             try
             {
-                WebClient ws = new WebClient();
-                ws.Credentials = CredentialCache.DefaultNetworkCredentials;
-                string ProxyUrl = WebProxy.GetDefaultProxy().Address + ":" + WebProxy.GetDefaultProxy().Address.Port.ToString();
-                System.Net.WebProxy proxy = new System.Net.WebProxy(ProxyUrl, true, new string[] { }, CredentialCache.DefaultCredentials);
-                ws.Proxy = proxy;
-                using (ws.OpenRead(torsalioWeb))
+                using (WebClient ws = new WebClient())
                 {
-                    return true;
+                    ws.Credentials = CredentialCache.DefaultNetworkCredentials;
+                    string ProxyUrl = WebProxy.GetDefaultProxy().Address + ":" + WebProxy.GetDefaultProxy().Address.Port.ToString();
+                    System.Net.WebProxy proxy = new System.Net.WebProxy(ProxyUrl, true, new string[] { }, CredentialCache.DefaultCredentials);
+                    ws.Proxy = proxy;
+                    using (ws.OpenRead(torsalioWeb))
+                    {
+                        return true;
+                    }
                 }
             }
             catch (Exception)
