@@ -84,12 +84,28 @@ namespace Tests
             {
                 LoggedIn(form);
                 clsMemberInfo.ProctorName = "";
-                frmWaitForExam wait = new frmWaitForExam("G001", "tw01", "pass01", clsMemberInfo.SubjectName, "S001");
                 int ticks = 0;
-                // the form is closed after the first status checks; the proctor opens later
-                using (new System.Threading.Timer(_ => svc.Server.Command("open tw01@example.com"), null, 15000, Timeout.Infinite))
-                    Modal.Run(wait, () => ++ticks > 30, () => { wait.Close(); return true; });
+                // after confirmation and intro the waiting form is closed after its first status
+                // checks; the proctor cancels later
+                using (MessageBoxes boxes = new MessageBoxes())
+                using (new System.Threading.Timer(_ => svc.Server.Command("cancel"), null, 20000, Timeout.Infinite))
+                using (System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 })
+                {
+                    t.Tick += (s, e) =>
+                    {
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                        {
+                            if (f is frmConfirm && f.DialogResult == DialogResult.None) LoginTests.Confirm((frmConfirm)f, true, "A123456789");
+                            if (f is frmTestIntro && Browser(f).Url != null) Browser(f).Navigate("hybrid:starttest");
+                            if (f is frmWaitForExam && ++ticks > 30) f.Close();
+                        }
+                    };
+                    t.Start();
+                    form.LoginFinish();
+                    Assert.False(boxes.Shown(ClsPublic.str_ProctorCancel));
+                }
                 Assert.Equal("", clsMemberInfo.ProctorName);
+                Assert.True(form.Visible);
             }
         }
 

@@ -78,7 +78,7 @@ namespace Tests
             }
         }
 
-        static void Confirm(frmConfirm f, bool ticked, string id)
+        internal static void Confirm(frmConfirm f, bool ticked, string id)
         {
             BuildTests.Field<CheckBox>(f, "cbAgree").Checked = ticked;
             BuildTests.Field<CheckBox>(f, "cbRead").Checked = ticked;

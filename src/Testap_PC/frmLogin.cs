@@ -222,7 +222,7 @@ namespace Testap_PC
                     else
                     {                      
                         Candidate cd = new Candidate();
-                        cd = clsMemberInfo.ed.candidate;
+                        if (clsMemberInfo.ed != null) cd = clsMemberInfo.ed.candidate;
                         // The candidate is written to rp.cfg in the start-up folder, replacing any
                         // earlier copy, before the exam opens.
                         File.WriteAllBytes(Application.StartupPath + "\\rp.cfg", DataCryptor.ObjectToBytes(cd));
