@@ -13,13 +13,13 @@ namespace Testap_PC
         static void Main()
         {
             //防止程式開啟兩次才開始執行
-            int _IsOpen = 0;
-            foreach (System.Diagnostics.Process VARIABLE in System.Diagnostics.Process.GetProcesses())
+            int openCount = 0;
+            foreach (System.Diagnostics.Process process in System.Diagnostics.Process.GetProcesses())
             {
-                if (VARIABLE.ProcessName.ToLower() == "testap-pc") _IsOpen++;
+                if (process.ProcessName.ToLower() == "testap-pc") openCount++;
             }
 
-            if (_IsOpen <= 1)
+            if (openCount <= 1)
             {
                 try
                 {
