@@ -187,7 +187,7 @@ namespace Testap
                                                 tfo.OptionId = xreader.Value;
                                                 break;
                                             case "isanswer":
-                                                tfo.isAnswer = xreader.Value == "1" ? true : false;
+                                                tfo.isAnswer = xreader.Value == "1";
                                                 break;
                                             case "gorder":
                                                 tfo.Gorder = Convert.ToInt32(xreader.Value);
@@ -414,7 +414,7 @@ namespace Testap
             postData = postData.Replace("@qstring", UrlEncode(Convert.ToBase64String(DataCryptor.Encrypt(DataCryptor.ObjectToBytes(lsSendData), DataCryptor.getSHA256(encodedpassword)))));
 
             wc.Encoding = Encoding.UTF8;
-            byte[] bytes = Encoding.GetEncoding("utf-8").GetBytes(postData.ToString());
+            byte[] bytes = Encoding.UTF8.GetBytes(postData);
             wc.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
             byte[] retData = wc.UploadData(ClsPublic.BasicUrl + "Mobile/cpcenter.aspx", "POST", bytes);
 
@@ -432,31 +432,31 @@ namespace Testap
 
                     for (int i = 0; i < lsqids.Length; i++)
                     {
-                        if (lsqids.GetValue(i).ToString().ToLower().Contains("setting"))
+                        if (lsqids[i].ToLower().Contains("setting"))
                         {
                             
-                            string[] strsettings = lsqids.GetValue(i).ToString().ToLower().Split('~');
+                            string[] strsettings = lsqids[i].ToLower().Split('~');
 
                             if (strsettings.Length == 2)
                             {
 
-                                string[] setparams = strsettings.GetValue(1).ToString().Split('&');
+                                string[] setparams = strsettings[1].Split('&');
                                 for (int j = 0; j < setparams.Length; j++)
                                 {
-                                    string[] strparam = setparams.GetValue(j).ToString().Split('=');
+                                    string[] strparam = setparams[j].Split('=');
 
-                                    switch ( strparam.GetValue(0).ToString().ToLower())
+                                    switch ( strparam[0].ToLower())
                                     {
                                         case "totaltime":
-                                            this.LeftTime = Convert.ToInt32(strparam.GetValue(1));
-                                            this.TotalTime = Convert.ToInt32(strparam.GetValue(1));
+                                            this.LeftTime = Convert.ToInt32(strparam[1]);
+                                            this.TotalTime = Convert.ToInt32(strparam[1]);
                                             break;
                                         case "passscores":
-                                            this.PassScores = Convert.ToDouble(strparam.GetValue(1));
+                                            this.PassScores = Convert.ToDouble(strparam[1]);
                                             break;
                                         case "option":
 
-                                            if (strparam.GetValue(1).ToString().ToLower() == "random")
+                                            if (strparam[1].ToLower() == "random")
                                             {
                                                 isRandom = true;
 
@@ -467,7 +467,7 @@ namespace Testap
                                                     List<Option> lsCopy = new List<Option>();
                                                     for (int ik = 0; ik < this.lsSingle[k].lsOptions.Count; ik++)
                                                     {
-                                                        Option op = (Option)this.lsSingle[k].lsOptions[ik];
+                                                        Option op = this.lsSingle[k].lsOptions[ik];
                                                         lsCopy.Add(op);
                                                     }
 
@@ -488,14 +488,14 @@ namespace Testap
                                                             if (speicalCount > 20)
                                                             {
                                                                 ik++;
-                                                                this.lsSingle[k].lsOptions.Add((Option)lsCopy[n]);
+                                                                this.lsSingle[k].lsOptions.Add(lsCopy[n]);
                                                                 lsCopy.RemoveAt(n);
                                                             }
 
                                                         }
                                                         else
                                                         {
-                                                            this.lsSingle[k].lsOptions.Add((Option)lsCopy[n]);
+                                                            this.lsSingle[k].lsOptions.Add(lsCopy[n]);
                                                             lsCopy.RemoveAt(n);
                                                         }
 
@@ -509,7 +509,7 @@ namespace Testap
                                                     List<Option> lsCopy = new List<Option>();
                                                     for (int ik = 0; ik < this.lsMultiple[k].lsOptions.Count; ik++)
                                                     {
-                                                        Option op = (Option)this.lsMultiple[k].lsOptions[ik];
+                                                        Option op = this.lsMultiple[k].lsOptions[ik];
                                                         lsCopy.Add(op);
                                                     }
 
@@ -521,7 +521,7 @@ namespace Testap
                                                     for (int ik = 0; ik < num; ik++)
                                                     {
                                                         int n = rd2.Next(lsCopy.Count);
-                                                        this.lsMultiple[k].lsOptions.Add((Option)lsCopy[n]);
+                                                        this.lsMultiple[k].lsOptions.Add(lsCopy[n]);
                                                         lsCopy.RemoveAt(n);
                                                     }
                                                 }
@@ -533,7 +533,7 @@ namespace Testap
                                                     List<SROption> lsCopy = new List<SROption>();
                                                     for (int ik = 0; ik < this.lsSR[k].lsSO.Count; ik++)
                                                     {
-                                                        SROption op = (SROption)this.lsSR[k].lsSO[ik];
+                                                        SROption op = this.lsSR[k].lsSO[ik];
                                                         lsCopy.Add(op);
                                                     }
 
@@ -544,7 +544,7 @@ namespace Testap
                                                     for (int ik = 0; ik < num; ik++)
                                                     {
                                                         int n = rd2.Next(lsCopy.Count);
-                                                        this.lsSR[k].lsSO.Add((SROption)lsCopy[n]);
+                                                        this.lsSR[k].lsSO.Add(lsCopy[n]);
                                                         lsCopy.RemoveAt(n);
                                                     }
                                                 }
@@ -562,7 +562,7 @@ namespace Testap
                         else {
 
                             string[] strsample=lsqids[i].Split('&');
-                            SampledQuestion sq = new SampledQuestion( strsample.GetValue(0).ToString().Trim(),strsample.GetValue(1).ToString().Trim(),Convert.ToDouble(strsample.GetValue(2)),strsample.GetValue(3).ToString());
+                            SampledQuestion sq = new SampledQuestion( strsample[0].Trim(),strsample[1].Trim(),Convert.ToDouble(strsample[2]),strsample[3]);
                             lsSQ.Add(sq);
                             FullMark += sq.Score;
                         }
@@ -598,8 +598,8 @@ namespace Testap
 
                     for (int i = 0; i < strMap.Length; i++)
                     {
-                        string[] strsample = strMap.GetValue(i).ToString().Split('&');
-                        dictTagMap.Add(strsample.GetValue(0).ToString(), strsample.GetValue(1).ToString());
+                        string[] strsample = strMap[i].Split('&');
+                        dictTagMap.Add(strsample[0], strsample[1]);
                     }
 
                 }
@@ -607,7 +607,7 @@ namespace Testap
                 {
                     string[] strerror = lsReceiveData[0].ToLower().Split('=');
 
-                    this.errMsg = strerror.GetValue(1).ToString();
+                    this.errMsg = strerror[1];
                                                
                 }
             }

@@ -106,7 +106,7 @@ namespace Testap
             if (Values[0].Contains("ERROR"))
             {
                 string[] msgs = Values[0].Split('=');
-                InvokeLoginFail(msgs.GetValue(1).ToString());
+                InvokeLoginFail(msgs[1]);
             }
             else
             {

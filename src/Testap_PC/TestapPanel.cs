@@ -143,8 +143,8 @@ namespace Testap_PC
                         string qSQ_TagName = "";
                         for (int j = 0; j < qItem.Count(); j++)
                         {
-                            string qName = qItem[j].Split('=').GetValue(0).ToString();
-                            string qValue = qItem[j].Split('=').GetValue(1).ToString();
+                            string qName = qItem[j].Split('=')[0];
+                            string qValue = qItem[j].Split('=')[1];
                             switch (qName)
                             {
                                 case "qid":
@@ -184,7 +184,7 @@ namespace Testap_PC
             }
             BlockParameter bp = getBlockParameter();
             if (bp != null)
-                HTMLTemplate = HTMLTemplate.Replace("{INITQUESTION}", "initQuestion(" + bp.BlockId.ToString() + ",'" + bp.QType.ToString() + "');");
+                HTMLTemplate = HTMLTemplate.Replace("{INITQUESTION}", "initQuestion(" + bp.BlockId.ToString() + ",'" + bp.QType + "');");
             else
                 MessageBox.Show(ClsPublic.str_ThisSubjectNoQuestions);
             //Write HTML
@@ -394,22 +394,22 @@ namespace Testap_PC
             int blockNum = 0;
             for (int qt = 0; qt < qTypeList.Length; qt++)
             {
-                if (dictQuestionList.ContainsKey(qTypeList.GetValue(qt).ToString()))
+                if (dictQuestionList.ContainsKey(qTypeList[qt]))
                 {
-                    for (int i = 0; i < dictQuestionList[qTypeList.GetValue(qt).ToString()].Count; i++)
+                    for (int i = 0; i < dictQuestionList[qTypeList[qt]].Count; i++)
                     {
                         blockNum++;
                         if (ret == "")
                         {
                             ret = qb.Replace("{BLOCKNUM}", blockNum.ToString());
-                            ret = ret.Replace("{BLOCK}", dictQuestionList[qTypeList.GetValue(qt).ToString()][i]);
-                            ret = ret.Replace("{QTYPE}", qTypeList.GetValue(qt).ToString());
+                            ret = ret.Replace("{BLOCK}", dictQuestionList[qTypeList[qt]][i]);
+                            ret = ret.Replace("{QTYPE}", qTypeList[qt]);
                         }
                         else
                         {
                             ret += qb.Replace("{BLOCKNUM}", blockNum.ToString());
-                            ret = ret.Replace("{BLOCK}", dictQuestionList[qTypeList.GetValue(qt).ToString()][i]);
-                            ret = ret.Replace("{QTYPE}", qTypeList.GetValue(qt).ToString());
+                            ret = ret.Replace("{BLOCK}", dictQuestionList[qTypeList[qt]][i]);
+                            ret = ret.Replace("{QTYPE}", qTypeList[qt]);
                         }
                     }
                 }
@@ -730,22 +730,22 @@ namespace Testap_PC
                         string[] qItem = QRCount[i].Split(',');
                         for (int j = 0; j < qItem.Count(); j++)
                         {
-                            switch (qItem[j].Split('=').GetValue(0).ToString())
+                            switch (qItem[j].Split('=')[0])
                             {
                                 case "Totaltime":
                                     trueData = false;
                                     break;
                                 case "type":
-                                    qr.QuestionType = qItem[j].Split('=').GetValue(1).ToString();
+                                    qr.QuestionType = qItem[j].Split('=')[1];
                                     break;
                                 case "qid":
-                                    qr.QuestionID = qItem[j].Split('=').GetValue(1).ToString();
+                                    qr.QuestionID = qItem[j].Split('=')[1];
                                     break;
                                 case "qtime":
-                                    qr.QuestionTime = Convert.ToInt32(qItem[j].Split('=').GetValue(1).ToString());
+                                    qr.QuestionTime = Convert.ToInt32(qItem[j].Split('=')[1]);
                                     break;
                                 case "qs":
-                                    qr.QuestionSelect = qItem[j].Split('=').GetValue(1).ToString();
+                                    qr.QuestionSelect = qItem[j].Split('=')[1];
                                     break;
                             }
                         }
@@ -785,17 +785,17 @@ namespace Testap_PC
                         bool isCancel = false;
                         for (int i = 0; i < valueSplit.Count(); i++)
                         {
-                            switch (valueSplit[i].Split(':').GetValue(0).ToString())
+                            switch (valueSplit[i].Split(':')[0])
                             {
                                 case "type":
-                                    qr.QuestionType = valueSplit[i].Split(':').GetValue(1).ToString();
+                                    qr.QuestionType = valueSplit[i].Split(':')[1];
                                     break;
                                 case "qid":
-                                    qr.QuestionID = valueSplit[i].Split(':').GetValue(1).ToString();
+                                    qr.QuestionID = valueSplit[i].Split(':')[1];
                                     break;
                                 case "time":
                                     //取出exam進入頁面開始到現在做了多久，扣掉被使用者設定了的時間
-                                    int nowTime = Convert.ToInt16(valueSplit[i].Split(':').GetValue(1));
+                                    int nowTime = Convert.ToInt16(valueSplit[i].Split(':')[1]);
                                     qr.QuestionTime = PreStartTime - nowTime;
                                     //同一題連續作答時，累加前一筆紀錄的時間
                                     if (QR.Count > 0)
@@ -810,10 +810,10 @@ namespace Testap_PC
                                     PreStartTime = nowTime;
                                     break;
                                 case "sid":
-                                    qr.QuestionSelect = valueSplit[i].Split(':').GetValue(1).ToString();
+                                    qr.QuestionSelect = valueSplit[i].Split(':')[1];
                                     break;
                                 case "cancel":
-                                    if (valueSplit[i].Split(':').GetValue(1).ToString() == "true")
+                                    if (valueSplit[i].Split(':')[1] == "true")
                                     {
                                         isCancel = true;
                                     }
@@ -949,14 +949,14 @@ namespace Testap_PC
                                 for (int i = 0; i < qArray.Length; i++)
                                 {
                                     string[] restChar = { "{" };
-                                    string[] csA = qArray.GetValue(i).ToString().Split('=');
+                                    string[] csA = qArray[i].Split('=');
                                     q = new RespQuestion();
-                                    q.QuestionId = csA.GetValue(0).ToString();
+                                    q.QuestionId = csA[0];
 
-                                    string[] rqArray = csA.GetValue(1).ToString().Split(restChar, StringSplitOptions.RemoveEmptyEntries);
+                                    string[] rqArray = csA[1].Split(restChar, StringSplitOptions.RemoveEmptyEntries);
                                     for (int j = 0; j < rqArray.Length; j++)
                                     {
-                                        q.Answers.Add(rqArray.GetValue(j).ToString().Trim());
+                                        q.Answers.Add(rqArray[j].Trim());
                                     }
                                     lsRQ.Add(q);
                                 }
@@ -1189,7 +1189,7 @@ namespace Testap_PC
                                                 string sro = "";
                                                 sro = QuestionOption.Replace("#ANSTRUE#", so.AOrder.ToString());
                                                 sro = sro.Replace("#OPID#", so.SRItemId);
-                                                sro = sro.Replace("#OPTEXT#", htmlClear(so.Item.ToString()));
+                                                sro = sro.Replace("#OPTEXT#", htmlClear(so.Item));
                                                 OptionXMLSR += sro;
                                             }
 
@@ -1654,7 +1654,7 @@ namespace Testap_PC
                 WClient.Encoding = System.Text.Encoding.UTF8;
 
                 //將傳遞的字元轉換為Byte
-                byte[] PostData = Encoding.GetEncoding("utf-8").GetBytes(Data.ToString());
+                byte[] PostData = Encoding.UTF8.GetBytes(Data);
 
                 //指定 Http header
                 WClient.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
@@ -1836,7 +1836,7 @@ namespace Testap_PC
                 WClient.Encoding = System.Text.Encoding.UTF8;
 
                 //將傳遞的字元轉換為Byte
-                byte[] PostData = Encoding.GetEncoding("utf-8").GetBytes(Data.ToString());
+                byte[] PostData = Encoding.UTF8.GetBytes(Data);
 
                 //指定 Http header
                 WClient.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
@@ -1900,8 +1900,8 @@ namespace Testap_PC
             string[] arr = query.Split('&');
             for (int i = 0; i < arr.Length; i++)
             {
-                string[] itemArr = arr.GetValue(i).ToString().Split('=');
-                dict.Add(itemArr.GetValue(0).ToString().Trim(), itemArr.GetValue(1).ToString().Trim());
+                string[] itemArr = arr[i].Split('=');
+                dict.Add(itemArr[0].Trim(), itemArr[1].Trim());
             }
             return dict;
         }

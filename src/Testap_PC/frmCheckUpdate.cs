@@ -80,7 +80,7 @@ namespace Testap_PC
                     Process[] localByName = Process.GetProcessesByName("Testap-PC");
                     for (int i = 0; i < localByName.Length; i++)
                     {
-                        Process p = (Process)localByName.GetValue(i);
+                        Process p = localByName[i];
                         p.Kill();
                     }
                 }
@@ -101,7 +101,7 @@ namespace Testap_PC
                     string customer = "qstring=@qstring";
                     customer = customer.Replace("@qstring", UrlEncode(Convert.ToBase64String(DataCryptor.Encrypt(DataCryptor.ObjectToBytes(sendString), DataCryptor.getSHA256(encodedpassword)))));
                     nc.Encoding = Encoding.UTF8;
-                    byte[] responseArray = Encoding.GetEncoding("utf-8").GetBytes(customer.ToString());
+                    byte[] responseArray = Encoding.UTF8.GetBytes(customer);
                     nc.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
                     byte[] returnByte = nc.UploadData(ClsPublic.BasicUrl + "Mobile/cpcenter.aspx", "POST", responseArray);
 
@@ -121,7 +121,7 @@ namespace Testap_PC
                             {
                                 //** 每次更新時，重新刷畫進度 
                                 InvokeReportProgress(i, subjectlist.Length);
-                                string[] subject = subjectlist.GetValue(i).ToString().Split('$');
+                                string[] subject = subjectlist[i].Split('$');
                                 //** 確認下載的科目是否在安裝的清單中，如果沒有，那就不要下載了
                                 int ChkSubjectCount = 0;
                                 using (SQLiteConnection conn = new SQLiteConnection(clsCommon.dbPath))
@@ -131,7 +131,7 @@ namespace Testap_PC
                                     SQLiteCommand SelectCmd = new SQLiteCommand();
                                     string strsql = "SELECT * FROM Subject WHERE subjectid = @subjectid";
                                     SelectDA.SelectCommand.CommandText = strsql;
-                                    SelectDA.SelectCommand.Parameters.Add(new SQLiteParameter("@subjectid", subject.GetValue(0).ToString().Trim()));
+                                    SelectDA.SelectCommand.Parameters.Add(new SQLiteParameter("@subjectid", subject[0].Trim()));
                                     DataTable dt = new DataTable();
                                     SelectDA.Fill(dt);
                                     ChkSubjectCount = dt.Rows.Count;
@@ -141,7 +141,7 @@ namespace Testap_PC
                                 if (ChkSubjectCount == 0)
                                 {
                                     // 在本機沒有找到科目, 下載教材內容並新增科目
-                                    InvokeUpdateStatus(ClsPublic.str_UpdateQuestions + subject.GetValue(1).ToString() + "(" + i.ToString() + "/" + subjectlist.Length.ToString() + ")" );
+                                    InvokeUpdateStatus(ClsPublic.str_UpdateQuestions + subject[1] + "(" + i.ToString() + "/" + subjectlist.Length.ToString() + ")" );
                                     requestSubject(subject);
                                     using (SQLiteConnection conn = new SQLiteConnection(clsCommon.dbPath))
                                     {
@@ -151,9 +151,9 @@ namespace Testap_PC
                                             SQLiteDataAdapter da = new SQLiteDataAdapter("", conn);
                                             SQLiteCommand cmd = new SQLiteCommand();
                                             cmd.CommandText = "insert into Subject (subjectid,subjectname,ver) values (@subjectid,@subjectname,@ver)";
-                                            cmd.Parameters.Add(new SQLiteParameter("@subjectid", subject.GetValue(0).ToString().Trim()));
-                                            cmd.Parameters.Add(new SQLiteParameter("@subjectname", subject.GetValue(1).ToString().Trim()));
-                                            cmd.Parameters.Add(new SQLiteParameter("@ver", subject.GetValue(2).ToString().Trim()));
+                                            cmd.Parameters.Add(new SQLiteParameter("@subjectid", subject[0].Trim()));
+                                            cmd.Parameters.Add(new SQLiteParameter("@subjectname", subject[1].Trim()));
+                                            cmd.Parameters.Add(new SQLiteParameter("@ver", subject[2].Trim()));
                                             cmd.Connection = conn;
                                             cmd.ExecuteNonQuery();
                                         }
@@ -174,18 +174,18 @@ namespace Testap_PC
                                             SQLiteCommand cmd = new SQLiteCommand();
                                             cmd.Connection = conn;
                                             cmd.CommandText = "SELECT subjectid FROM Subject WHERE subjectid = @subjectid and ver= @ver";
-                                            cmd.Parameters.Add(new SQLiteParameter("@subjectid", subject.GetValue(0).ToString().Trim()));
-                                            cmd.Parameters.Add(new SQLiteParameter("@ver", subject.GetValue(2).ToString().Trim()));
+                                            cmd.Parameters.Add(new SQLiteParameter("@subjectid", subject[0].Trim()));
+                                            cmd.Parameters.Add(new SQLiteParameter("@ver", subject[2].Trim()));
                                             object obj = cmd.ExecuteScalar();
 
                                             if (obj == null || obj == DBNull.Value)
                                             {
-                                                InvokeUpdateStatus(ClsPublic.str_UpdateQuestions + subject.GetValue(1).ToString());
+                                                InvokeUpdateStatus(ClsPublic.str_UpdateQuestions + subject[1]);
                                                 requestSubject(subject);
                                                 cmd.Parameters.Clear();
                                                 cmd.CommandText = "update Subject set ver=@ver where subjectid=@subjectid";
-                                                cmd.Parameters.Add(new SQLiteParameter("@ver", subject.GetValue(2).ToString().Trim()));
-                                                cmd.Parameters.Add(new SQLiteParameter("@subjectid", subject.GetValue(0).ToString().Trim()));
+                                                cmd.Parameters.Add(new SQLiteParameter("@ver", subject[2].Trim()));
+                                                cmd.Parameters.Add(new SQLiteParameter("@subjectid", subject[0].Trim()));
                                                 cmd.ExecuteNonQuery();
                                             }
                                         }
@@ -316,15 +316,15 @@ namespace Testap_PC
             //** 取得教材
             List<string> sendString = new List<string>();
             sendString.Add("getExamSource");
-            sendString.Add(subject.GetValue(0).ToString().Trim());
-            sendString.Add(subject.GetValue(2).ToString().Trim());
+            sendString.Add(subject[0].Trim());
+            sendString.Add(subject[2].Trim());
             //** 取代為使用網頁的方式
             WebClient nc = new WebClient();
             nc.Proxy = ClsPublic.SwebProxy;
             string customer = "qstring=@qstring";
             customer = customer.Replace("@qstring", UrlEncode(Convert.ToBase64String(DataCryptor.Encrypt(DataCryptor.ObjectToBytes(sendString), DataCryptor.getSHA256(encodedpassword)))));
             nc.Encoding = Encoding.UTF8;
-            byte[] responseArray = Encoding.GetEncoding("utf-8").GetBytes(customer.ToString());
+            byte[] responseArray = Encoding.UTF8.GetBytes(customer);
             nc.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
             byte[] returnByte = nc.UploadData(ClsPublic.BasicUrl + "Mobile/cpcenter.aspx", "POST", responseArray);
             List<string> responseString = (List<string>)DataCryptor.BytesToObject(DataCryptor.Decrypt(Convert.FromBase64String(UrlDecode(System.Text.Encoding.UTF8.GetString(returnByte))), DataCryptor.getSHA256(encodedpassword)));
@@ -341,7 +341,7 @@ namespace Testap_PC
                         cmd.Connection = conn;
                         //** 先做檢查 如果要新增重複的會出現錯誤導致安裝中斷                    
                         cmd.CommandText = "select subjectid from SubjectData where subjectid=@subjectid";
-                        cmd.Parameters.Add(new SQLiteParameter("@subjectid", subject.GetValue(0).ToString().Trim()));
+                        cmd.Parameters.Add(new SQLiteParameter("@subjectid", subject[0].Trim()));
                         object obj = cmd.ExecuteScalar();
                         if (obj == null || obj == DBNull.Value)
                         {
@@ -349,7 +349,7 @@ namespace Testap_PC
                             {
                                 cmd.Parameters.Clear();
                                 cmd.CommandText = "insert into SubjectData (subjectid,subjectdata) values (@subjectid,@subjectdata)";
-                                cmd.Parameters.Add(new SQLiteParameter("@subjectid", subject.GetValue(0).ToString().Trim()));
+                                cmd.Parameters.Add(new SQLiteParameter("@subjectid", subject[0].Trim()));
                                 cmd.Parameters.Add(new SQLiteParameter("@subjectdata", responseString[1]));
                                 cmd.ExecuteNonQuery();
                             }
@@ -359,7 +359,7 @@ namespace Testap_PC
                         {
                             cmd.Parameters.Clear();
                             cmd.CommandText = "update SubjectData set subjectdata=@subjectdata where subjectid=@subjectid";
-                            cmd.Parameters.Add(new SQLiteParameter("@subjectid", subject.GetValue(0).ToString().Trim()));
+                            cmd.Parameters.Add(new SQLiteParameter("@subjectid", subject[0].Trim()));
                             cmd.Parameters.Add(new SQLiteParameter("@subjectdata", responseString[1]));
                             cmd.ExecuteNonQuery();
                         }
@@ -372,7 +372,7 @@ namespace Testap_PC
             }
             else
             {
-                throw new Exception(ClsPublic.str_UpdateQuestions + "【" + subject.GetValue(1) + "】" + ClsPublic.str_CameError);
+                throw new Exception(ClsPublic.str_UpdateQuestions + "【" + subject[1] + "】" + ClsPublic.str_CameError);
             }
         }
 

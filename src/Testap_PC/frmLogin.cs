@@ -296,7 +296,7 @@ namespace Testap_PC
                 // as a space.
                 sendqstring = sendqstring.Replace("@qstring", UrlEncode(Base64string));
                 wc.Encoding = System.Text.Encoding.UTF8;
-                byte[] postdata = System.Text.Encoding.GetEncoding("utf-8").GetBytes(sendqstring.ToString());
+                byte[] postdata = System.Text.Encoding.UTF8.GetBytes(sendqstring);
                 wc.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
                 wc.UploadData(url, "POST", postdata);
             }
@@ -376,7 +376,7 @@ namespace Testap_PC
 
                             for (int i = 0; i < fArray.Length; i++)
                             {
-                                tmpULDFile = fArray.GetValue(i).ToString();
+                                tmpULDFile = fArray[i];
                                 FileInfo fi = new FileInfo(tmpULDFile);
 
                                 TestapPanel tl = new TestapPanel();
@@ -392,7 +392,7 @@ namespace Testap_PC
                             {
                                 for (int i = 0; i < fArray.Length; i++)
                                 {
-                                    File.Delete(fArray.GetValue(i).ToString());
+                                    File.Delete(fArray[i]);
                                 }
                             }
                         }

@@ -49,7 +49,7 @@ namespace Testap_PC
                 String postData = "qstring=@qstring";
                 postData = postData.Replace("@qstring",UrlEncode( System.Convert.ToBase64String(DataCryptor.Encrypt(DataCryptor.ObjectToBytes(query), DataCryptor.getSHA256(encodedpassword)))));
                 webClient.Encoding = System.Text.Encoding.UTF8;
-                byte[] postArray = System.Text.Encoding.GetEncoding("utf-8").GetBytes(postData.ToString());
+                byte[] postArray = System.Text.Encoding.UTF8.GetBytes(postData);
                 webClient.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
                 Byte[] responseArray = webClient.UploadData(ClsPublic.BasicUrl + "Mobile/cpcenter.aspx", "POST", postArray);
                 List<string> subjects = (List<string>)DataCryptor.BytesToObject(DataCryptor.Decrypt(System.Convert.FromBase64String(UrlDecode(System.Text.Encoding.UTF8.GetString(responseArray))), DataCryptor.getSHA256(encodedpassword)));

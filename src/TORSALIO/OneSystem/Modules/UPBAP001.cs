@@ -28,7 +28,7 @@ namespace TORSALIO.OneSystem.Modules
             string customer = "qstring=@qstring";
             customer = customer.Replace("@qstring", UrlEncode(Convert.ToBase64String(DataCryptor.Encrypt(DataCryptor.ObjectToBytes(sendString), DataCryptor.getSHA256(encodedpassword)))));
             nc.Encoding = Encoding.UTF8;
-            byte[] responseArray = Encoding.GetEncoding("utf-8").GetBytes(customer.ToString());
+            byte[] responseArray = Encoding.UTF8.GetBytes(customer);
             nc.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
             byte[] returnByte = nc.UploadData(ClsPublic.BasicUrl + "Mobile/cpcenter.aspx", "POST", responseArray);
             List<string> responseString = (List<string>)DataCryptor.BytesToObject(DataCryptor.Decrypt(Convert.FromBase64String(UrlDecode(Encoding.UTF8.GetString(returnByte))), DataCryptor.getSHA256(encodedpassword)));
