@@ -569,9 +569,7 @@ namespace Testap
 
                     }
 
-                    var lsSQ2 = lsSQ.OrderBy(e => e.QuestionType).ThenBy(e => e.TagName).ThenBy(e => e.QuestionId).ToList();
-
-                    this.lsSQ = lsSQ2;
+                    this.lsSQ = lsSQ.OrderBy(e => e.QuestionType).ThenBy(e => e.TagName).ThenBy(e => e.QuestionId).ToList();
                     if (isRandom)
                     {
                         List<SampledQuestion> lsDupSQ = new List<SampledQuestion>();

@@ -984,8 +984,6 @@ namespace Testap_PC
                                         //故在此進行窺測，以儲存使用者花幾秒結束考試
                                         if (lsRQ[i].QuestionId == "totaltime")
                                         {
-                                            TimeSpan t = TimeSpan.FromSeconds(Convert.ToInt32(lsRQ[i].Answers[0]));
-                                            string answer = string.Format("{0:D2}:{1:D2}:{2:D2}", t.Hours, t.Minutes, t.Seconds);
                                             TotalTimeXML = lsRQ[i].Answers[0];
                                         }
                                         continue;
@@ -1708,7 +1706,6 @@ namespace Testap_PC
                     BackupULD(tmpULDFile, false);
                     throw new Exception();
                 }
-                string path = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                 if (XmlResult != "RunOutOfTicket" && !XmlResult.Contains("ERROR"))
                 {
                     if (ERHTML == "")
@@ -1840,8 +1837,8 @@ namespace Testap_PC
 
                 //指定 Http header
                 WClient.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
-                //傳送資訊執行Post，註明來源與Post內容，得出回傳值存入arrRes
-                Byte[] arrRes = WClient.UploadData(HH, "POST", PostData);
+                //傳送資訊執行Post，註明來源與Post內容
+                WClient.UploadData(HH, "POST", PostData);
                 #endregion
             }
             catch (Exception)

@@ -48,7 +48,7 @@ namespace Testap_PC
 
         public override void handlePOSTRequest(HttpProcessor p, StreamReader inputData)
         {
-            string data = inputData.ReadToEnd();           
+            inputData.ReadToEnd();           
             p.writeSuccess("text/html");         
             
             

@@ -115,7 +115,7 @@ namespace Testap_PC
                             // (1)取得遠端此科目的ver       (2)將遠端的題庫 ver 和本機的題庫版本進行比對
                             // (3)更新Subject表            (4)取得遠端此科目之所有題目 
                             // (5)更新SubjectData表        (6)重複動作(2)~(5)
-                            string[] newline = new string[] { "!@#" }; ;
+                            string[] newline = new string[] { "!@#" };
                             string[] subjectlist = responseString[1].Split(newline, StringSplitOptions.RemoveEmptyEntries);                            
                             for (int i = 0; i < subjectlist.Length; i++)
                             {
@@ -128,7 +128,6 @@ namespace Testap_PC
                                 {
                                     conn.Open();
                                     SQLiteDataAdapter SelectDA = new SQLiteDataAdapter("", conn);
-                                    SQLiteCommand SelectCmd = new SQLiteCommand();
                                     string strsql = "SELECT * FROM Subject WHERE subjectid = @subjectid";
                                     SelectDA.SelectCommand.CommandText = strsql;
                                     SelectDA.SelectCommand.Parameters.Add(new SQLiteParameter("@subjectid", subject[0].Trim()));
@@ -148,7 +147,6 @@ namespace Testap_PC
                                         try
                                         {
                                             conn.Open();
-                                            SQLiteDataAdapter da = new SQLiteDataAdapter("", conn);
                                             SQLiteCommand cmd = new SQLiteCommand();
                                             cmd.CommandText = "insert into Subject (subjectid,subjectname,ver) values (@subjectid,@subjectname,@ver)";
                                             cmd.Parameters.Add(new SQLiteParameter("@subjectid", subject[0].Trim()));
@@ -170,7 +168,6 @@ namespace Testap_PC
                                         try
                                         {
                                             conn.Open();
-                                            SQLiteDataAdapter da = new SQLiteDataAdapter("", conn);
                                             SQLiteCommand cmd = new SQLiteCommand();
                                             cmd.Connection = conn;
                                             cmd.CommandText = "SELECT subjectid FROM Subject WHERE subjectid = @subjectid and ver= @ver";
@@ -201,12 +198,10 @@ namespace Testap_PC
                             {
                                 conn.Open();
                                 SQLiteDataAdapter SelectDA = new SQLiteDataAdapter("", conn);
-                                SQLiteCommand SelectCmd = new SQLiteCommand();
                                 string strsql = "SELECT * FROM Subject";
                                 SelectDA.SelectCommand.CommandText = strsql;
                                 DataTable dt = new DataTable();
                                 SelectDA.Fill(dt);
-                                int rws = dt.Rows.Count;
                             }
 
                             //** 檢查更新狀態
@@ -214,12 +209,10 @@ namespace Testap_PC
                             {
                                 conn.Open();
                                 SQLiteDataAdapter SelectDA = new SQLiteDataAdapter("", conn);
-                                SQLiteCommand SelectCmd = new SQLiteCommand();
                                 string strsql = "SELECT * FROM SubjectData";
                                 SelectDA.SelectCommand.CommandText = strsql;
                                 DataTable dt = new DataTable();
                                 SelectDA.Fill(dt);
-                                int rws = dt.Rows.Count;
                             }
 
                             InvokeUpdateStatus(ClsPublic.str_AllNewest);
@@ -336,7 +329,6 @@ namespace Testap_PC
                     try
                     {
                         conn.Open();
-                        SQLiteDataAdapter da = new SQLiteDataAdapter("", conn);
                         SQLiteCommand cmd = new SQLiteCommand();
                         cmd.Connection = conn;
                         //** 先做檢查 如果要新增重複的會出現錯誤導致安裝中斷                    

@@ -62,11 +62,10 @@ namespace Testap_PC
             txIdentityCard.Text = ClsPublic.str_PleaseHereEnterID;
 
             #region 新Size的Font
-            float dx, dy;
+            float dx;
             Graphics graphics = this.CreateGraphics();
 
             dx = graphics.DpiX;
-            dy = graphics.DpiY;
             graphics.Dispose();
 
             if (dx > 96) //大於100%，即表示不是標準解析度
@@ -417,11 +416,8 @@ namespace Testap_PC
         public Image BufferToImage(byte[] Buffer)
         {
             if (Buffer == null || Buffer.Length == 0) { return null; }
-            byte[] data = null;
             Image oImage = null;
             Bitmap oBitmap = null;
-            //建立副本
-            data = (byte[])Buffer.Clone();
             try
             {
                 MemoryStream oMemory = new MemoryStream(Buffer);

@@ -38,8 +38,7 @@ namespace Testap_PC
             List<string> temp = new List<string>();
             temp.Add(li[1]);
             temp.Add(li[5]);
-            List<string> ReportData = new List<string>();
-            ReportData = GetReportData(temp);
+            List<string> ReportData = GetReportData(temp);
 
             if (ReportData != null && ReportData.Count==11)
             {
@@ -279,7 +278,6 @@ namespace Testap_PC
                 break;
                 case "hybrid":
 
-                    string Querystring = e.Url.Query.Replace("?", "");
                     switch (e.Url.LocalPath.ToLower())
                     {
                         case "finishreport":

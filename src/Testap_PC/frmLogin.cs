@@ -49,10 +49,9 @@ namespace Testap_PC
 
             this.Font = new Font("微軟正黑體", 12f);
 
-            float dx, dy;
+            float dx;
             Graphics graphics = this.CreateGraphics();
             dx = graphics.DpiX;
-            dy = graphics.DpiY;
             graphics.Dispose();
 
             // AutoScaleMode is None, so nothing rescales automatically. At 96 DPI the boxes are
@@ -377,7 +376,6 @@ namespace Testap_PC
                             for (int i = 0; i < fArray.Length; i++)
                             {
                                 tmpULDFile = fArray[i];
-                                FileInfo fi = new FileInfo(tmpULDFile);
 
                                 TestapPanel tl = new TestapPanel();
                                 tl.Upload(File.ReadAllText(tmpULDFile), tmpULDFile);

@@ -79,8 +79,7 @@ namespace Testap_PC
             }
             catch (Exception ex)
             {
-                String message = ex.Message;
-                MessageBox.Show(ClsPublic.str_ComeError + message);
+                MessageBox.Show(ClsPublic.str_ComeError + ex.Message);
                 bClose = true;
                 this.Close();
             }
@@ -142,7 +141,6 @@ namespace Testap_PC
             switch (e.Url.Scheme.ToLower())
             {
                 case "hybrid":
-                    string Query = e.Url.Query.Replace("?", "");
                     switch (e.Url.LocalPath.ToLower())
                     {
                         case "starttest":

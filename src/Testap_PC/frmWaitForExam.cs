@@ -168,8 +168,7 @@ namespace Testap_PC
             }
             catch (Exception ex)
             {
-                string Msg = ex.Message;
-                this.waitMsg.Text = ClsPublic.str_ComeError + Msg;
+                this.waitMsg.Text = ClsPublic.str_ComeError + ex.Message;
             } 
         }
 

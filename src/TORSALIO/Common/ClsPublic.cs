@@ -153,8 +153,6 @@ namespace TORSALIO.Common
         {
             try
             {
-                WebClient ws = new WebClient();
-                ws.Credentials = CredentialCache.DefaultNetworkCredentials;
                 string ProxyUrl = WebProxy.GetDefaultProxy().Address + ":" + WebProxy.GetDefaultProxy().Address.Port.ToString();
                 System.Net.WebProxy proxy = new System.Net.WebProxy(ProxyUrl, true, new string[] { }, CredentialCache.DefaultCredentials);
                 return proxy;
