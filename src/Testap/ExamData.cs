@@ -474,18 +474,18 @@ namespace Testap
                                                     this.lsSingle[k].lsOptions.Clear();
 
 
-                                                    int num = lsCopy.Count;
-                                                    int speicalCount = 0;
+                                                    int optionCount = lsCopy.Count;
+                                                    int specialCount = 0;
 
-                                                    for (int ik = 0; ik < num; ik++)
+                                                    for (int ik = 0; ik < optionCount; ik++)
                                                     {
                                                         int n = rd2.Next(lsCopy.Count);
 
                                                         if (lsCopy[n].OptionDesc.Contains("以上") && lsCopy[n].OptionDesc.Contains("皆") && lsCopy.Count != 1)
                                                         {
-                                                            speicalCount++;
+                                                            specialCount++;
                                                             ik--;
-                                                            if (speicalCount > 20)
+                                                            if (specialCount > 20)
                                                             {
                                                                 ik++;
                                                                 this.lsSingle[k].lsOptions.Add(lsCopy[n]);
@@ -516,9 +516,9 @@ namespace Testap
                                                     this.lsMultiple[k].lsOptions.Clear();
 
 
-                                                    int num = lsCopy.Count;
+                                                    int optionCount = lsCopy.Count;
 
-                                                    for (int ik = 0; ik < num; ik++)
+                                                    for (int ik = 0; ik < optionCount; ik++)
                                                     {
                                                         int n = rd2.Next(lsCopy.Count);
                                                         this.lsMultiple[k].lsOptions.Add(lsCopy[n]);
@@ -539,9 +539,9 @@ namespace Testap
 
                                                     this.lsSR[k].lsSO.Clear();
 
-                                                    int num = lsCopy.Count;
+                                                    int optionCount = lsCopy.Count;
 
-                                                    for (int ik = 0; ik < num; ik++)
+                                                    for (int ik = 0; ik < optionCount; ik++)
                                                     {
                                                         int n = rd2.Next(lsCopy.Count);
                                                         this.lsSR[k].lsSO.Add(lsCopy[n]);
@@ -573,9 +573,9 @@ namespace Testap
                     if (isRandom)
                     {
                         List<SampledQuestion> lsDupSQ = new List<SampledQuestion>();
-                        int num = this.lsSQ.Count;
+                        int questionCount = this.lsSQ.Count;
                         Random rd = new Random(Guid.NewGuid().ToString().GetHashCode());
-                        for (int i = 0; i < num; i++)
+                        for (int i = 0; i < questionCount; i++)
                         {
                             int k = rd.Next(this.lsSQ.Count);
                             lsDupSQ.Add(this.lsSQ[k]);

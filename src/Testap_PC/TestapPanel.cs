@@ -938,7 +938,7 @@ namespace Testap_PC
                                 const string QuestionError = "<errmsg value=\"#ERRMSG#\"/>";
                                 string XMLQues = "";
                                 #endregion
-                                #region 2.轉檔與評分
+                                #region 轉檔與評分
                                 #region 轉成物件
                                 List<RespQuestion> lsRQ = new List<RespQuestion>();
                                 query = query.Replace("%7B", "{");
@@ -1191,10 +1191,10 @@ namespace Testap_PC
                                                 OptionXMLSR += sro;
                                             }
 
-                                            string TempArioSR = "";
+                                            string QuestionUserAnswersSR = "";
                                             for (int j = 0; j < lsRQ[i].Answers.Count; j++)
                                             {
-                                                TempArioSR += (TempArioSR == "" ? System.Net.WebUtility.HtmlEncode(lsRQ[i].Answers[j]) : "," + System.Net.WebUtility.HtmlEncode(lsRQ[i].Answers[j]));
+                                                QuestionUserAnswersSR += (QuestionUserAnswersSR == "" ? System.Net.WebUtility.HtmlEncode(lsRQ[i].Answers[j]) : "," + System.Net.WebUtility.HtmlEncode(lsRQ[i].Answers[j]));
                                             }
                                             //過程中判斷多答題目的正確性
                                             bool isTrueSR = true;
@@ -1232,7 +1232,7 @@ namespace Testap_PC
                                             QuestionTrueFalseSR = QuestionDesc.Replace("#TEXTDESC#", System.Net.WebUtility.HtmlEncode(htmlClear(srq.QuestionDesc)));
                                             QuestionTrueSR = Question.Replace("#ID#", srq.QuestionId).Replace("#SCORES#", s.Score.ToString());
                                             QuestionTrueSR = QuestionTrueSR.Replace("#ITEM#", QuestionTrueFalseSR + OptionXMLSR + OptionXMLOriginSR + QuestionErrSR);
-                                            QuestionTrueSR = QuestionTrueSR.Replace("#USERANSWER#", TempArioSR);
+                                            QuestionTrueSR = QuestionTrueSR.Replace("#USERANSWER#", QuestionUserAnswersSR);
                                             XMLQues += QuestionTrueSR;
                                             break;
                                         #endregion
@@ -1244,7 +1244,7 @@ namespace Testap_PC
                                             string QuestionErrMI = "";
                                             string OptionXMLMI = "";
                                             string OptionXMLOriginMI = "";
-                                            string TempArioMI = "";
+                                            string QuestionUserAnswersMI = "";
                                             MIQuestion miq = publicED.lsMI.Find(mi => mi.QuestionId == s.QuestionId);
                                             for (int j = 0; j < miq.lsMO.Count; j++)
                                             {
@@ -1258,7 +1258,7 @@ namespace Testap_PC
                                             //UserAnswerTemp 依官方格式，合併到最後的UserAnswer字串裡
                                             for (int j = 0; j < lsRQ[i].Answers.Count; j++)
                                             {
-                                                TempArioMI += (TempArioMI == "" ? System.Net.WebUtility.HtmlEncode(lsRQ[i].Answers[j]) : "," + System.Net.WebUtility.HtmlEncode(lsRQ[i].Answers[j]));
+                                                QuestionUserAnswersMI += (QuestionUserAnswersMI == "" ? System.Net.WebUtility.HtmlEncode(lsRQ[i].Answers[j]) : "," + System.Net.WebUtility.HtmlEncode(lsRQ[i].Answers[j]));
                                             }
                                             //過程中判斷多答題目的正確性
                                             bool isTrueMI;
@@ -1297,7 +1297,7 @@ namespace Testap_PC
                                             QuestionTrueFalseMI = QuestionDesc.Replace("#TEXTDESC#", System.Net.WebUtility.HtmlEncode(htmlClear(miq.QuestionDesc)));
                                             QuestionTrueMI = Question.Replace("#ID#", miq.QuestionId).Replace("#SCORES#", s.Score.ToString());
                                             QuestionTrueMI = QuestionTrueMI.Replace("#ITEM#", QuestionTrueFalseMI + OptionXMLMI + OptionXMLOriginMI + QuestionErrMI);
-                                            QuestionTrueMI = QuestionTrueMI.Replace("#USERANSWER#", TempArioMI);
+                                            QuestionTrueMI = QuestionTrueMI.Replace("#USERANSWER#", QuestionUserAnswersMI);
                                             XMLQues += QuestionTrueMI;
                                             break;
                                         #endregion
@@ -1309,7 +1309,7 @@ namespace Testap_PC
                                             string QuestionErrFB = "";
                                             string OptionXMLFB = "";
                                             string OptionXMLOriginFB = "";
-                                            string TempArioFB = "";
+                                            string QuestionUserAnswersFB = "";
 
                                             FBQuestion fbq = publicED.lsFB.Find(fb => fb.QuestionId == s.QuestionId);
                                             for (int j = 0; j < fbq.lsAnswers.Count; j++)
@@ -1325,7 +1325,7 @@ namespace Testap_PC
                                             for (int j = 0; j < lsRQ[i].Answers.Count; j++)
                                             {
                                                 lsRQ[i].Answers[j] = Uri.UnescapeDataString(lsRQ[i].Answers[j]);
-                                                TempArioFB += (TempArioFB == "" ? System.Net.WebUtility.HtmlEncode(lsRQ[i].Answers[j]) : "," + System.Net.WebUtility.HtmlEncode(lsRQ[i].Answers[j]));
+                                                QuestionUserAnswersFB += (QuestionUserAnswersFB == "" ? System.Net.WebUtility.HtmlEncode(lsRQ[i].Answers[j]) : "," + System.Net.WebUtility.HtmlEncode(lsRQ[i].Answers[j]));
                                             }
 
                                             //過程中判斷填充題目的正確性
@@ -1371,7 +1371,7 @@ namespace Testap_PC
                                             QuestionTrueFalseFB = QuestionDesc.Replace("#TEXTDESC#", System.Net.WebUtility.HtmlEncode(htmlClear(fbq.QuestionDesc)));
                                             QuestionTrueFB = Question.Replace("#ID#", fbq.QuestionId).Replace("#SCORES#", s.Score.ToString());
                                             QuestionTrueFB = QuestionTrueFB.Replace("#ITEM#", QuestionTrueFalseFB + OptionXMLFB + OptionXMLOriginFB + QuestionErrFB);
-                                            QuestionTrueFB = QuestionTrueFB.Replace("#USERANSWER#", TempArioFB);
+                                            QuestionTrueFB = QuestionTrueFB.Replace("#USERANSWER#", QuestionUserAnswersFB);
 
                                             XMLQues += QuestionTrueFB;
                                             break;
@@ -1390,8 +1390,8 @@ namespace Testap_PC
                                 ERHTML = ERHTML.Replace("{ROOMINFO}", publicED.candidate.RoomName);
                                 ERHTML = ERHTML.Replace("{EXAMDATE}", publicED.candidate.TestDate);
                                 ERHTML = ERHTML.Replace("{TOTALTIME}", TimeSpan.FromSeconds(Convert.ToInt32(TotalTimeXML)).ToString());
-                                string strttest = erd.Scores >= clsMemberInfo.ed.PassScores ? "<img id=\"Result\" src=\"images/02_stamp_pass.png\"/>" : "<img id=\"Result\" src=\"images/02_stamp_fail.png\"/>";
-                                ERHTML = ERHTML.Replace("{PASSORNOT}", strttest);
+                                string PassOrNot = erd.Scores >= clsMemberInfo.ed.PassScores ? "<img id=\"Result\" src=\"images/02_stamp_pass.png\"/>" : "<img id=\"Result\" src=\"images/02_stamp_fail.png\"/>";
+                                ERHTML = ERHTML.Replace("{PASSORNOT}", PassOrNot);
                                 ERHTML = ERHTML.Replace("{SCORE}", erd.Scores.ToString("0"));
                                 ERHTML = ERHTML.Replace("{PASSSCORE}", publicED.PassScores.ToString("0"));
                                 ERHTML = ERHTML.Replace("{YOURSCORE}", erd.Scores.ToString("0"));
@@ -1644,7 +1644,7 @@ namespace Testap_PC
                 NotifyServerOffline();
                 WebClient WClient = new WebClient();
                 WClient.Proxy = ClsPublic.SwebProxy;
-                string HH = ClsPublic.BasicUrl + "Mobile/1ICTCProductService.aspx";
+                string url = ClsPublic.BasicUrl + "Mobile/1ICTCProductService.aspx";
 
                 string Data = "qstring=@qstring";
                 Data = Data.Replace("@qstring", UrlEncode(ToBeUploadData));
@@ -1657,7 +1657,7 @@ namespace Testap_PC
                 //指定 Http header
                 WClient.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
                 //傳送資訊執行Post，註明來源與Post內容，得出回傳值存入arrRes
-                Byte[] arrRes = WClient.UploadData(HH, "POST", PostData);
+                Byte[] arrRes = WClient.UploadData(url, "POST", PostData);
                 //把Byte轉換為字串，得到回傳內容
                 string Result = Encoding.UTF8.GetString(arrRes);
                 //呼叫回傳結果
@@ -1825,7 +1825,7 @@ namespace Testap_PC
                 #region Upload
                 WebClient WClient = new WebClient();
                 WClient.Proxy = ClsPublic.SwebProxy;
-                string HH = ClsPublic.BasicUrl + "1CProctor.aspx";
+                string url = ClsPublic.BasicUrl + "1CProctor.aspx";
 
                 string Data = "qstring=@qstring";
                 Data = Data.Replace("@qstring", UrlEncode(toBeUploadComm));
@@ -1838,7 +1838,7 @@ namespace Testap_PC
                 //指定 Http header
                 WClient.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
                 //傳送資訊執行Post，註明來源與Post內容
-                WClient.UploadData(HH, "POST", PostData);
+                WClient.UploadData(url, "POST", PostData);
                 #endregion
             }
             catch (Exception)

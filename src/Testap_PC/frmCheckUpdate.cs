@@ -98,12 +98,12 @@ namespace Testap_PC
                     //** 取代為使用網頁的方式
                     WebClient nc = new WebClient();
                     nc.Proxy = ClsPublic.SwebProxy;
-                    string customer = "qstring=@qstring";
-                    customer = customer.Replace("@qstring", UrlEncode(Convert.ToBase64String(DataCryptor.Encrypt(DataCryptor.ObjectToBytes(sendString), DataCryptor.getSHA256(encodedpassword)))));
+                    string postData = "qstring=@qstring";
+                    postData = postData.Replace("@qstring", UrlEncode(Convert.ToBase64String(DataCryptor.Encrypt(DataCryptor.ObjectToBytes(sendString), DataCryptor.getSHA256(encodedpassword)))));
                     nc.Encoding = Encoding.UTF8;
-                    byte[] responseArray = Encoding.UTF8.GetBytes(customer);
+                    byte[] postArray = Encoding.UTF8.GetBytes(postData);
                     nc.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
-                    byte[] returnByte = nc.UploadData(ClsPublic.BasicUrl + "Mobile/cpcenter.aspx", "POST", responseArray);
+                    byte[] returnByte = nc.UploadData(ClsPublic.BasicUrl + "Mobile/cpcenter.aspx", "POST", postArray);
 
                     List<string> responseString = (List<string>)DataCryptor.BytesToObject(DataCryptor.Decrypt(Convert.FromBase64String(UrlDecode(System.Text.Encoding.UTF8.GetString(returnByte))), DataCryptor.getSHA256(encodedpassword)));
                     //** 如果沒有任何次數的話，則跳過此動作
@@ -314,12 +314,12 @@ namespace Testap_PC
             //** 取代為使用網頁的方式
             WebClient nc = new WebClient();
             nc.Proxy = ClsPublic.SwebProxy;
-            string customer = "qstring=@qstring";
-            customer = customer.Replace("@qstring", UrlEncode(Convert.ToBase64String(DataCryptor.Encrypt(DataCryptor.ObjectToBytes(sendString), DataCryptor.getSHA256(encodedpassword)))));
+            string postData = "qstring=@qstring";
+            postData = postData.Replace("@qstring", UrlEncode(Convert.ToBase64String(DataCryptor.Encrypt(DataCryptor.ObjectToBytes(sendString), DataCryptor.getSHA256(encodedpassword)))));
             nc.Encoding = Encoding.UTF8;
-            byte[] responseArray = Encoding.UTF8.GetBytes(customer);
+            byte[] postArray = Encoding.UTF8.GetBytes(postData);
             nc.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
-            byte[] returnByte = nc.UploadData(ClsPublic.BasicUrl + "Mobile/cpcenter.aspx", "POST", responseArray);
+            byte[] returnByte = nc.UploadData(ClsPublic.BasicUrl + "Mobile/cpcenter.aspx", "POST", postArray);
             List<string> responseString = (List<string>)DataCryptor.BytesToObject(DataCryptor.Decrypt(Convert.FromBase64String(UrlDecode(System.Text.Encoding.UTF8.GetString(returnByte))), DataCryptor.getSHA256(encodedpassword)));
             //** 先做第一層，如果成功，則往下寫
             if (responseString[0] == "OK")

@@ -274,9 +274,9 @@ namespace Testap_PC
                                 iTotal += (Convert.ToInt32(sID.Substring(i, 1)) * mWeight[i]);
                             }
 
-                            int iBtnNo = Convert.ToInt32(iTotal.ToString().Substring(iTotal.ToString().Length - 1, 1));
+                            int iLastDigit = Convert.ToInt32(iTotal.ToString().Substring(iTotal.ToString().Length - 1, 1));
 
-                            if (((10 - ((iBtnNo == 0 ) ? 10 : iBtnNo)).ToString() ).Equals(sID.Substring(10, 1)))
+                            if (((10 - ((iLastDigit == 0 ) ? 10 : iLastDigit)).ToString() ).Equals(sID.Substring(10, 1)))
                             {
                                 arrData[0] = Convert.ToInt32((sID.Substring(2, 1))) % 2 == 0 ? "M" : "F";
                                 arrData[1] = sBirth;
@@ -312,7 +312,7 @@ namespace Testap_PC
                     if (sID.Length == 15 || sID.Length == 18) //大陸人有兩種格式的身分證號碼
                     {
                         //檢查是否為合法的大陸人身分證號碼
-                        System.Collections.Generic.Dictionary<int, string> rgb =
+                        System.Collections.Generic.Dictionary<int, string> provinces =
                         new System.Collections.Generic.Dictionary<int, string>() {
                                 {11 ,"北京"},{12, "天津"},{13, "河北"},{14, "山西"},{15, "內蒙古"},{21, "遼寧"},{22, "吉林"},{23, "黑龍江 "},
                                 {31,"上海"}, {32, "江蘇"},{33, "浙江"},{34, "安徽"},{35, "福建"},{36, "江西"},{37, "山東"},{41, "河南"},
@@ -323,7 +323,7 @@ namespace Testap_PC
                             };
 
 
-                        if (rgb.ContainsKey(Convert.ToInt32(sID.Substring(0, 2))))
+                        if (provinces.ContainsKey(Convert.ToInt32(sID.Substring(0, 2))))
                         {
                             if (sID.Length == 15)
                             {

@@ -143,7 +143,7 @@ namespace Testap_PC
             string SubjectName = "";
             string TotalTime = "";
             string Scores = "";
-            int setp = 0;
+            int step = 0;
             string temp = "";
             List<string> categoryName_List = new List<string>();
             double TotalScores = 0;
@@ -178,14 +178,14 @@ namespace Testap_PC
                                 }
                                 break;
                             case "categoryid":
-                                setp = 0;
+                                step = 0;
                                 break;
                             case "categoryname":
-                                setp = 1;
+                                step = 1;
                                 temp = "";
                                 break;
                             case "percentage":
-                               setp = 2;
+                               step = 2;
                                break;
                             case "item":
                                 for (int i = 0; i < reader.AttributeCount; i++)
@@ -206,7 +206,7 @@ namespace Testap_PC
 
                         break;
                     case XmlNodeType.Text:
-                        switch (setp)
+                        switch (step)
                         {
                             case 1:
                                 temp = reader.Value+",";

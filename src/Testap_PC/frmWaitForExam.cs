@@ -85,8 +85,8 @@ namespace Testap_PC
                 webClient.Proxy = ClsPublic.SwebProxy;
                 webClient.Headers.Add("User-Agent", "Mozilla/5.0 (Windows; U; Windows NT 5.2; zh-TW; rv:1.9.1.5) Gecko/20091102 Firefox/3.5.5");
                 webClient.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
-                string reponse = System.Text.Encoding.UTF8.GetString(webClient.UploadData(ClsPublic.BasicUrl + "/1CRequestProctor.aspx", "POST", System.Text.Encoding.UTF8.GetBytes(FileData)));
-                List<string> lsResult = (List<string>)DataCryptor.BytesToObject(DataCryptor.Decrypt(System.Convert.FromBase64String(reponse), DataCryptor.getSHA256(EncodePwd)));
+                string response = System.Text.Encoding.UTF8.GetString(webClient.UploadData(ClsPublic.BasicUrl + "/1CRequestProctor.aspx", "POST", System.Text.Encoding.UTF8.GetBytes(FileData)));
+                List<string> lsResult = (List<string>)DataCryptor.BytesToObject(DataCryptor.Decrypt(System.Convert.FromBase64String(response), DataCryptor.getSHA256(EncodePwd)));
                 if (lsResult[0].Contains("ERROR"))
                 {
                     String strERR = "\n" + ClsPublic.str_ComeError + lsResult[0].Replace("ERROR=", "");
@@ -126,8 +126,8 @@ namespace Testap_PC
                 webClient.Headers.Add("User-Agent", "Mozilla/5.0 (Windows; U; Windows NT 5.2; zh-TW; rv:1.9.1.5) Gecko/20091102 Firefox/3.5.5");
                 webClient.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
 
-                string reponse = System.Text.Encoding.UTF8.GetString(webClient.UploadData(ClsPublic.BasicUrl + "/1CUpdateCandidateStatus.aspx", "POST", System.Text.Encoding.UTF8.GetBytes(FileData)));
-                List<string> lsResult = (List<string>)DataCryptor.BytesToObject(DataCryptor.Decrypt(System.Convert.FromBase64String(reponse), DataCryptor.getSHA256(EncodePwd)));
+                string response = System.Text.Encoding.UTF8.GetString(webClient.UploadData(ClsPublic.BasicUrl + "/1CUpdateCandidateStatus.aspx", "POST", System.Text.Encoding.UTF8.GetBytes(FileData)));
+                List<string> lsResult = (List<string>)DataCryptor.BytesToObject(DataCryptor.Decrypt(System.Convert.FromBase64String(response), DataCryptor.getSHA256(EncodePwd)));
                 if (lsResult[0].Contains("ERROR"))
                 {
                     String strERR = "\n" + ClsPublic.str_ComeError + lsResult[0].Replace("ERROR=", "");

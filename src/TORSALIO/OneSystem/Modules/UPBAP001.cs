@@ -25,12 +25,12 @@ namespace TORSALIO.OneSystem.Modules
             sendString.Add("getversion");
             WebClient nc = new WebClient();
             nc.Proxy = ClsPublic.SwebProxy;
-            string customer = "qstring=@qstring";
-            customer = customer.Replace("@qstring", UrlEncode(Convert.ToBase64String(DataCryptor.Encrypt(DataCryptor.ObjectToBytes(sendString), DataCryptor.getSHA256(encodedpassword)))));
+            string postData = "qstring=@qstring";
+            postData = postData.Replace("@qstring", UrlEncode(Convert.ToBase64String(DataCryptor.Encrypt(DataCryptor.ObjectToBytes(sendString), DataCryptor.getSHA256(encodedpassword)))));
             nc.Encoding = Encoding.UTF8;
-            byte[] responseArray = Encoding.UTF8.GetBytes(customer);
+            byte[] postArray = Encoding.UTF8.GetBytes(postData);
             nc.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
-            byte[] returnByte = nc.UploadData(ClsPublic.BasicUrl + "Mobile/cpcenter.aspx", "POST", responseArray);
+            byte[] returnByte = nc.UploadData(ClsPublic.BasicUrl + "Mobile/cpcenter.aspx", "POST", postArray);
             List<string> responseString = (List<string>)DataCryptor.BytesToObject(DataCryptor.Decrypt(Convert.FromBase64String(UrlDecode(Encoding.UTF8.GetString(returnByte))), DataCryptor.getSHA256(encodedpassword)));
             if (responseString[0].ToLower() != "ok")
                 throw new Exception(ClsPublic.str_CheckSoftwareNewVersion + ClsPublic.str_CameError);
