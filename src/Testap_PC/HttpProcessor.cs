@@ -38,7 +38,7 @@ namespace Testap_PC
                 next_char = inputStream.ReadByte();
                 if (next_char == '\n') { break; }
                 if (next_char == '\r') { continue; }
-                if (next_char == -1) { break; };
+                if (next_char == -1) { break; }
                 data += Convert.ToChar(next_char);
             }
             return data;

@@ -870,7 +870,7 @@ namespace Testap_PC
                         DData.Add(qrRecord);
                         DData.Add(lsSQ_str);
                         string EncryptData = Convert.ToBase64String(TORSALIO.Security.DataCryptor.Encrypt(TORSALIO.Security.DataCryptor.ObjectToBytes(DData), EncryptKey));
-                        File.WriteAllText(Application.StartupPath + "\\\\exam.dat", EncryptData);
+                        File.WriteAllText(Application.StartupPath + "\\exam.dat", EncryptData);
                     }
                     #endregion
                     break;
