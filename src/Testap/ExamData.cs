@@ -137,7 +137,7 @@ namespace Testap
                                         switch (xreader.Name.ToLower())
                                         {
                                             case "questiongroupid":
-                                                qd.GroupdId = xreader.Value;
+                                                qd.GroupId = xreader.Value;
                                                 break;
                                             case "questionid":
                                                 qd.QuestionId = xreader.Value;
@@ -263,7 +263,7 @@ namespace Testap
 
                                     fbq.QuestionId = qd.QuestionId;
                                     fbq.QuestionDesc = qd.Desc;
-                                    fbq.GroupdId = qd.GroupdId;
+                                    fbq.GroupId = qd.GroupId;
                                     fbq.Explain = qd.Explain;
                                     fbq.Gorder = qd.Gorder;
                                     lsFB.Add(fbq.Clone());
@@ -293,7 +293,7 @@ namespace Testap
                                     case QuestionType.TF:
                                         TFQuestion tfq = new TFQuestion();
                                         tfq.QuestionId = qd.QuestionId;
-                                        tfq.GroupdId = qd.GroupdId;
+                                        tfq.GroupId = qd.GroupId;
                                         tfq.QuestionDesc = qd.Desc;
                                         tfq.Gorder = qd.Gorder;
                                         tfq.Explain = qd.Explain;
@@ -308,7 +308,7 @@ namespace Testap
 
                                         SingleQuestion sq = new SingleQuestion();
                                         sq.QuestionId = qd.QuestionId;
-                                        sq.GroupdId = qd.GroupdId;
+                                        sq.GroupId = qd.GroupId;
                                         sq.QuestionDesc = qd.Desc;
                                         sq.Gorder = qd.Gorder;
                                         sq.Explain = qd.Explain;
@@ -324,7 +324,7 @@ namespace Testap
                                     case QuestionType.Multiple:
                                         MultipleQuestion mulq = new MultipleQuestion();
                                         mulq.QuestionId = qd.QuestionId;
-                                        mulq.GroupdId = qd.GroupdId;
+                                        mulq.GroupId = qd.GroupId;
                                         mulq.QuestionDesc = qd.Desc;
                                         mulq.Gorder = qd.Gorder;
                                         mulq.Explain = qd.Explain;
@@ -339,7 +339,7 @@ namespace Testap
                                     case QuestionType.MI:
                                         MIQuestion miq = new MIQuestion();
                                         miq.QuestionId = qd.QuestionId;
-                                        miq.GroupdId = qd.GroupdId;
+                                        miq.GroupId = qd.GroupId;
                                         miq.QuestionDesc = qd.Desc;
                                         miq.Gorder = qd.Gorder;
                                         miq.Explain = qd.Explain;
@@ -353,7 +353,7 @@ namespace Testap
                                     case QuestionType.SR:
                                         SRQuestion srq = new SRQuestion();
                                         srq.QuestionId = qd.QuestionId;
-                                        srq.GroupdId = qd.GroupdId;
+                                        srq.GroupId = qd.GroupId;
                                         srq.QuestionDesc = qd.Desc;
                                         srq.Gorder = qd.Gorder;
                                         srq.Explain = qd.Explain;
@@ -649,7 +649,7 @@ namespace Testap
 
         public string Desc = "";
         public string Explain="";
-        public string GroupdId = "";
+        public string GroupId = "";
         public int Gorder = 0;
         public QuestionType qt = QuestionType.None;
 
@@ -667,7 +667,7 @@ namespace Testap
 
         public string Explain="";
 
-        public string GroupdId = "";
+        public string GroupId = "";
         public int Gorder = 0;
 
         public TFQuestion() { }
@@ -680,7 +680,7 @@ namespace Testap
 
             QuestionId = Opq.QuestionId;
             QuestionDesc = Opq.QuestionDesc;
-            GroupdId = Opq.GroupdId;
+            GroupId = Opq.GroupId;
             for (int i = 0; i < Opq.lsOptions.Count; i++)
             {
                 lsOptions.Add(Opq.lsOptions[i].Clone());
@@ -708,7 +708,7 @@ namespace Testap
         public string Explain="";
 
 
-        public string GroupdId = "";
+        public string GroupId = "";
 
         public int Gorder = 0;
 
@@ -722,7 +722,7 @@ namespace Testap
 
             QuestionId = Opq.QuestionId;
             QuestionDesc = Opq.QuestionDesc;
-            GroupdId = Opq.GroupdId;
+            GroupId = Opq.GroupId;
             for (int i = 0; i < Opq.lsOptions.Count; i++)
             {
                 lsOptions.Add(Opq.lsOptions[i].Clone());
@@ -749,7 +749,7 @@ namespace Testap
         public string Explain="";
 
 
-        public string GroupdId = "";
+        public string GroupId = "";
 
         public int Gorder = 0;
 
@@ -763,7 +763,7 @@ namespace Testap
 
             QuestionId = Opq.QuestionId;
             QuestionDesc = Opq.QuestionDesc;
-            GroupdId = Opq.GroupdId;
+            GroupId = Opq.GroupId;
             for (int i = 0; i < Opq.lsOptions.Count; i++)
             {
                 lsOptions.Add(Opq.lsOptions[i].Clone());
@@ -813,7 +813,7 @@ namespace Testap
         public string QuestionDesc = "";
         public string Explain="";
 
-        public string GroupdId = "";
+        public string GroupId = "";
         public int Gorder = 0;
 
         public List<MIOption> lsMO = new List<MIOption>();
@@ -824,7 +824,7 @@ namespace Testap
 
             QuestionId = Miq.QuestionId;
             QuestionDesc = Miq.QuestionDesc;
-            GroupdId = Miq.GroupdId;
+            GroupId = Miq.GroupId;
             Gorder = Miq.Gorder;
             for (int i = 0; i < Miq.lsMO.Count; i++)
             {
@@ -872,7 +872,7 @@ namespace Testap
         public List<SROption> lsSO = new List<SROption>();
         public string Explain="";
 
-        public string GroupdId = "";
+        public string GroupId = "";
         public int Gorder = 0;
 
         public SRQuestion() { }
@@ -882,7 +882,7 @@ namespace Testap
 
             QuestionId = srq.QuestionId;
             QuestionDesc = srq.QuestionDesc;
-            GroupdId = srq.GroupdId;
+            GroupId = srq.GroupId;
             for (int i = 0; i < srq.lsSO.Count; i++)
             {
                 lsSO.Add(srq.lsSO[i].Clone());
@@ -927,7 +927,7 @@ namespace Testap
         public List<string> lsAnswers = new List<string>();
         public string Explain="";
 
-        public string GroupdId = "";
+        public string GroupId = "";
         public int Gorder = 0;
 
         public FBQuestion() { }
@@ -937,7 +937,7 @@ namespace Testap
 
             QuestionId = fbq.QuestionId;
             QuestionDesc = fbq.QuestionDesc;
-            GroupdId = fbq.GroupdId;
+            GroupId = fbq.GroupId;
             for (int i = 0; i < fbq.lsAnswers.Count; i++)
             {
                 lsAnswers.Add(fbq.lsAnswers[i]);
@@ -960,7 +960,7 @@ namespace Testap
         public string QuestionDesc = "";
         public string Explain="";
 
-        public string GroupdId = "";
+        public string GroupId = "";
 
         public SAQuestion() { }
         public SAQuestion(SAQuestion saq)
@@ -968,7 +968,7 @@ namespace Testap
 
             QuestionId = saq.QuestionId;
             QuestionDesc = saq.QuestionDesc;
-            GroupdId = saq.GroupdId;
+            GroupId = saq.GroupId;
             Explain = saq.Explain;
         }
 
